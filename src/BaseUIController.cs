@@ -43,7 +43,7 @@ public class BaseUIController : HPMonoBehaviour
     }
 
 
-    public void PlayTweenGroup(GameObject go, int index)
+    public void PlayTweenGroup(GameObject go, int index = 0)
     {
         // Without includeInactive, tweens on inactive children are skipped.
         UITweener[] tweens = go.GetComponentsInChildren<UITweener>();

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 public class SoundConfig {
 
 	public int ID;
@@ -49,5 +51,71 @@ public class SoundConfig {
 		getMotor = 30,
 		getLevel = 31,
 		getMoney = 32,
+	}
+}
+
+
+public class SoundConfigManager : TxtDataReader {
+
+	public enum SoundConfigType{
+		ID,
+		soundName,
+	}
+
+	private List<SoundConfig> dataList = new List<SoundConfig>();
+
+	private static SoundConfigManager instance = null;
+
+	public static SoundConfigManager GetInstance()
+	{
+		if(instance == null)
+		{
+			instance = new SoundConfigManager();
+		}
+		return instance;
+	}
+
+	public void Init()
+	{
+		instance.InitDataInfo("!/assets/Table/SoundConfig.data");
+	}
+
+	public void InitDataInfo(string path) {
+		List<List<string>> listTemp = ReaderData (path, true);
+		for(int i=0; i<listTemp.Count; i++)
+		{
+			SoundConfig data = new SoundConfig();
+			data.ID = int.Parse(listTemp[i][0]);
+			data.soundName = listTemp[i][1];
+			dataList.Add(data);
+		}
+		listTemp.Clear ();
+	}
+
+	/// <summary>
+	/// Last match wins, and null is returned when no row matches.
+	/// </summary>
+	public SoundConfig getSoundConfig<T>(T id, SoundConfigType type = SoundConfigType.ID)
+	{
+		SoundConfig results = null;
+		foreach(SoundConfig data in dataList)
+		{
+			switch (type)
+			{
+				case SoundConfigType.ID:
+					if(int.Parse(id.ToString()) == data.ID)
+					{
+						results = data;
+					}
+					break;
+				case SoundConfigType.soundName:
+					if(id.ToString() == data.soundName)
+					{
+						results = data;
+					}
+					break;
+			}
+		}
+		return results;
 	}
 }

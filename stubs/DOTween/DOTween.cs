@@ -1,0 +1,4 @@
+// Stand-in for the DOTween library: only its namespace, which ResultUIController names.
+namespace DG.Tweening
+{
+}
