@@ -10,6 +10,7 @@ namespace Tests
 		public void GameInfoGivesDefaultsThenWhatWasSaved()
 		{
 			World.Reset();
+			PlayerPrefs.DeleteAll();
 			Assert.Equal(string.Empty, GameInfo.GetBikeInfo());
 			Assert.Equal(11111111, GameInfo.GetGameClips());
 			Assert.Equal(1, GameInfo.GetTeachStep());

@@ -9,11 +9,28 @@ namespace Tests
 	/// fresh saved values, and the game's singletons stay, as on a phone.</summary>
 	public static class World
 	{
+		/// <summary>Saved values as on a first start (what SceneController's first start saves).</summary>
 		public static void Reset(string scene = null)
 		{
-			PlayerPrefs.DeleteAll();
 			Example.Host.Register();
+			if (SceneController.GetInstance().GetComponent<AudioSource>() != null) Engine.Frame();
+			PlayerPrefs.DeleteAll();
+			GameInfo.SetBikeInfo("bike1");
+			GameInfo.SetIsBuyBike("bike1", 1);
+			GameInfo.SetFashionInfo("fashion_1");
+			GameInfo.SetIsBuyBike("fashion_1", 1);
 			if (scene != null) UnityEngine.SceneManagement.SceneManager.Load(scene);
+		}
+
+		/// <summary>What the game prints while act runs.</summary>
+		public static string Output(System.Action act)
+		{
+			System.IO.TextWriter old = System.Console.Out;
+			System.IO.StringWriter writer = new System.IO.StringWriter();
+			System.Console.SetOut(writer);
+			try { act(); }
+			finally { System.Console.SetOut(old); }
+			return writer.ToString();
 		}
 
 		public static T Find<T>(string path) where T : Component { return GameObject.Find(path).GetComponent<T>(); }
