@@ -23,6 +23,7 @@ namespace Example
 		{
 			Register();
 			SceneManager.Load("MenuUI");
+			Engine.Frame();
 		}
 
 		public static void Wait(float seconds)
@@ -33,7 +34,7 @@ namespace Example
 
 		public static GameObject Find(string path)
 		{
-			GameObject go = GameObject.Find(path);
+			GameObject go = Engine.FindPath(path);
 			if (go == null) Console.WriteLine("not found: " + path);
 			return go;
 		}
@@ -43,6 +44,7 @@ namespace Example
 		{
 			GameObject go = Find(path);
 			if (go == null) return null;
+			if (!go.activeInHierarchy) { Console.WriteLine("inactive: " + path); return null; }
 			BoxCollider box = go.GetComponent<BoxCollider>();
 			if (box != null && !box.enabled) { Console.WriteLine("not touchable: " + path); return null; }
 			UICamera.currentTouchID = 0;
@@ -121,7 +123,7 @@ namespace Example
 
 		public static string Show(string path)
 		{
-			GameObject go = Find(path);
+			GameObject go = Engine.FindPath(path);
 			if (go == null) return path + ": not found";
 			string s = path + ": " + (go.activeInHierarchy ? "active" : "inactive") + " " + go.transform.localPosition;
 			UILabel label = go.GetComponent<UILabel>();

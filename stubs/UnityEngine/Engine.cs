@@ -18,6 +18,20 @@ namespace UnityEngine
 		static readonly List<KeyValuePair<Object, float>> destroyQueue = new List<KeyValuePair<Object, float>>();
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 
+		/// <summary>For the host: the object at a path from a scene root, active or not.</summary>
+		public static GameObject FindPath(string path)
+		{
+			string[] parts = path.Split(new[] { '/' }, 2);
+			foreach (GameObject root in roots.ToArray())
+				if (root.name == parts[0] && !root.destroyed)
+				{
+					if (parts.Length == 1) return root;
+					Transform t = root.transform.Find(parts[1]);
+					if (t != null) return t.gameObject;
+				}
+			return null;
+		}
+
 		internal class Invocation { public MonoBehaviour owner; public string method; public float due; }
 
 		internal static MethodInfo Method(Type type, string name, int argCount = 0)

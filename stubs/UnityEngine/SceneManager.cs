@@ -41,12 +41,8 @@ namespace UnityEngine.SceneManagement
 
 		public static Scene GetActiveScene() { return active; }
 
-		/// <summary>Inside a frame the load happens at its end, as Unity loads on the next frame.</summary>
-		public static void LoadScene(string name)
-		{
-			if (Engine.inFrame) pending = name;
-			else Load(name);
-		}
+		/// <summary>The load happens at the end of the frame, as Unity loads on the next frame.</summary>
+		public static void LoadScene(string name) { pending = name; }
 		public static void LoadScene(int index) { LoadScene(names[index]); }
 
 		public static AsyncOperation LoadSceneAsync(string name)
