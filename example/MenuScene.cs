@@ -41,7 +41,7 @@ namespace Example
 			for (int i = 1; i <= 40; i++)
 			{
 				GameObject item = N(list, "stage" + i);
-				C<UILabel>(item, "Num");
+				C<UILabel>(item, null);
 				C<UISprite>(item, "Title");
 				C<UISprite>(item, "hui");
 				C<UISprite>(item, "jinyong");
@@ -176,7 +176,7 @@ namespace Example
 			C<UISprite>(bike, "GreenButton_mui/Sp_button");
 			C<UILabel>(bike, "YellowButton_mui/UseButton");
 			C<UISprite>(bike, "YellowButton_mui/Sp_icon");
-			C<UILabel>(bike, "Lb_pageNum");
+			C<UILabel>(bike, "Lb_pageNum").text = "1/3";
 			ScaleTween(bike, 0);
 			BikeUIController bikeUI = bike.AddComponent<BikeUIController>();
 			bikeUI.buyFailPanel = BuyFailPanel(bike);

@@ -283,7 +283,7 @@ public class LevelUIController : BaseUIController
 		for (int i = 0; i < fashionList.Count; i++)
 		{
 			Fashion f = fashionList[i];
-			if (i == 0)
+			if (i == 0 && bikeList.Count == 0)
 			{
 				itemObj.transform.FindChild("Sprite").GetComponent<UISprite>().spriteName = "" + f.ID;
 				AddUIClickListener(itemObj,true);
@@ -293,7 +293,7 @@ public class LevelUIController : BaseUIController
 			g.transform.parent = chengHaoPanel.transform.FindChild("GetItem");
 			g.transform.localPosition = Vector3.zero;
 			g.transform.localScale = Vector3.one;
-			g.name = "Sprite0"+(i+1);
+			g.name = "Sprite0"+(bikeList.Count+i+1);
 			g.transform.FindChild("Sprite").GetComponent<UISprite>().spriteName = "" + f.ID;
 			AddUIClickListener(g,true);	
 		}

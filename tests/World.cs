@@ -15,6 +15,7 @@ namespace Tests
 			Example.Host.Register();
 			if (SceneController.GetInstance().GetComponent<AudioSource>() != null) Engine.Frame();
 			PlayerPrefs.DeleteAll();
+			SceneController.GetInstance().GetBuyState = SceneController.BuyState.None;
 			GameInfo.SetBikeInfo("bike1");
 			GameInfo.SetIsBuyBike("bike1", 1);
 			GameInfo.SetFashionInfo("fashion_1");

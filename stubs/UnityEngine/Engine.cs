@@ -162,7 +162,7 @@ namespace UnityEngine
 			invokes.RemoveAll(i => i.owner == (object)c);
 		}
 
-		/// <summary>A deep copy of an object, its children and its components' fields.</summary>
+		/// <summary>A deep copy of an object, its children and its components' public fields.</summary>
 		internal static Object Instantiate(Object original)
 		{
 			GameObject src = original is Component ? ((Component)original).gameObject : (GameObject)original;
@@ -192,10 +192,12 @@ namespace UnityEngine
 			foreach (Component c in src.components)
 			{
 				if (c is Transform || c.destroyed) continue;
-				Component copy = (Component)c.ShallowCopy();
+				// As Unity serializes them: public fields, delegates left out; the rest starts fresh.
+				Component copy = (Component)Activator.CreateInstance(c.GetType());
 				copy.owner = go;
-				Behaviour b = copy as Behaviour;
-				if (b != null) { b.awoken = false; b.started = false; }
+				foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+					if (!typeof(Delegate).IsAssignableFrom(f.FieldType)) f.SetValue(copy, f.GetValue(c));
+				if (copy is Behaviour) ((Behaviour)copy).enabledFlag = ((Behaviour)c).enabledFlag;
 				go.components.Add(copy);
 				map[c] = copy;
 			}
@@ -206,7 +208,7 @@ namespace UnityEngine
 		static void Remap(Component c, Dictionary<Object, Object> map)
 		{
 			for (Type t = c.GetType(); t != typeof(MonoBehaviour) && t != typeof(Component) && t != null; t = t.BaseType)
-				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
 				{
 					object v = f.GetValue(c);
 					Object o = v as Object;

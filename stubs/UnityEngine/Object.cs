@@ -25,8 +25,6 @@ namespace UnityEngine
 		public override int GetHashCode() { return base.GetHashCode(); }
 		public override string ToString() { return name; }
 
-		internal Object ShallowCopy() { return (Object)MemberwiseClone(); }
-
 		public static void Destroy(Object obj, float t = 0f) { Engine.Destroy(obj, t); }
 		public static void DontDestroyOnLoad(Object obj)
 		{
@@ -135,8 +133,11 @@ namespace UnityEngine
 			foreach (Component c in components) if (!c.destroyed && c is T) list.Add((T)(object)c);
 			return list.ToArray();
 		}
+		/// <summary>The object itself is searched whether active or not, its children as asked.</summary>
 		public T GetComponentInChildren<T>(bool includeInactive = false)
 		{
+			T own = GetComponent<T>();
+			if (own != null) return own;
 			T[] all = GetComponentsInChildren<T>(includeInactive);
 			return all.Length > 0 ? all[0] : default(T);
 		}
