@@ -20,6 +20,7 @@ namespace Example
 			Resources.RegisterPrefab("Prefabs/TeachSelectPanel", BuildTeachSelectPanel);
 			Resources.RegisterPrefab("Prefabs/TeachHandPanel", BuildTeachHandPanel);
 			Resources.RegisterPrefab("Prefabs/TeachGoPanel", BuildTeachGoPanel);
+			Resources.RegisterPrefab("Prefabs/StarItem", BuildStarItem);
 		}
 
 		/// <summary>Finds or makes the objects along a path under parent (a new root when null).</summary>

@@ -31,10 +31,6 @@ public class LineRender : MonoBehaviour {
 		set { pen = value; }
 	}
 
-	public List<LineVertsInfo> Lines {
-		get { return lines; }
-	}
-
 	void Start () {
 		mLogicHandle = GetComponent<LogicHandle>();
 		TouchManager touch = GameObject.Find("FingerGestures").GetComponent<TouchManager>();

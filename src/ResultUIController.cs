@@ -85,7 +85,7 @@ public class ResultUIController : BaseUIController, EventListener {
 		winGo.transform.FindChild("LiCheng").FindChild ("LiCheng").GetComponent<UILabel>().text = DialogueManager.GetInstance ().getDialogue<int> (43, DialogueManager.DialogueType.ID).content;
 		winGo.transform.FindChild("ShouJiMengXiang").FindChild ("ShouJiMengXiang").GetComponent<UILabel>().text = DialogueManager.GetInstance ().getDialogue<int> (44, DialogueManager.DialogueType.ID).content;
 		winGo.transform.FindChild("GuoShanChe").FindChild ("GuoShanChe").GetComponent<UILabel>().text = DialogueManager.GetInstance ().getDialogue<int> (45, DialogueManager.DialogueType.ID).content;
-		winGo.transform.FindChild("DaoZheZou").FindChild ("DaoZheZou").GetComponent<UILabel>().text = DialogueManager.GetInstance ().getDialogue<int> (45, DialogueManager.DialogueType.ID).content;
+		winGo.transform.FindChild("DaoZheZou").FindChild ("DaoZheZou").GetComponent<UILabel>().text = DialogueManager.GetInstance ().getDialogue<int> (46, DialogueManager.DialogueType.ID).content;
 		winGo.transform.FindChild("TiaoYue").FindChild ("TiaoYue").GetComponent<UILabel>().text = DialogueManager.GetInstance ().getDialogue<int> (47, DialogueManager.DialogueType.ID).content;
 		winGo.transform.FindChild("ZongFen").FindChild ("ZongFen").GetComponent<UILabel>().text = DialogueManager.GetInstance ().getDialogue<int> (59, DialogueManager.DialogueType.ID).content;
 		winGo2.transform.FindChild ("XinZengShouHuo").FindChild ("xinzeng").GetComponent<UILabel>().text = DialogueManager.GetInstance ().getDialogue<int> (48, DialogueManager.DialogueType.ID).content;
