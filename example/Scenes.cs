@@ -29,8 +29,8 @@ namespace Example
 			GameObject go = parent;
 			foreach (string name in path.Split('/'))
 			{
-				Transform found = go != null ? go.transform.Find(name) : null;
-				if (found != null) { go = found.gameObject; continue; }
+				GameObject found = go != null ? (go.transform.Find(name) ? go.transform.Find(name).gameObject : null) : Engine.FindPath(name);
+				if (found != null) { go = found; continue; }
 				GameObject child = new GameObject(name);
 				if (go != null) child.transform.SetParent(go.transform, false);
 				go = child;

@@ -55,6 +55,7 @@ public class LogicHandle : MonoBehaviour, EventListener {
 	private Quaternion riderStartRot;
 	private List<GameObject> pickedStars = new List<GameObject>();
 
+	private float zoomCameraSize;
 	private bool isPause;
 	private bool isPlay;
 	private bool isZoomCamera;
@@ -116,6 +117,8 @@ public class LogicHandle : MonoBehaviour, EventListener {
 	void Start() {
 		mLineRender = GetComponent<LineRender>();
 		mCameraFollow = Camera.main.GetComponent<CameraFollow>();
+		// The intro's zoom-out leaves the full view in ZoomCameraSize, so a run zooms back to this.
+		zoomCameraSize = mCameraFollow.ZoomCameraSize;
 		riderTrans = mCameraFollow.startPosGo.transform;
 		riderStartPos = riderTrans.localPosition;
 		riderStartRot = riderTrans.localRotation;
@@ -198,6 +201,7 @@ public class LogicHandle : MonoBehaviour, EventListener {
 		turnAngle = 0;
 		lastAngle = riderTrans.eulerAngles.z;
 		if(isZoomCamera) {
+			mCameraFollow.ZoomCameraSize = zoomCameraSize;
 			mCameraFollow.PlayZoomIn(mCameraFollow.ZoomCameraSize);
 			mCameraFollow.IsPlayGame = true;
 		}

@@ -18,19 +18,20 @@ public abstract class MUITween : MonoBehaviour
 	public void Play() { elapsed = 0f; isStart = true; }
 	public void PlayForward() { Play(); }
 
+	/// <summary>The end value is reached on one frame, and onFinished is called on the next, so
+	/// every reader sees the end value first.</summary>
 	void Update()
 	{
 		if (!isStart) return;
-		elapsed += Time.deltaTime;
 		if (elapsed >= duration - 1e-4f)
 		{
-			if (style == Style.Loop) { elapsed -= duration; Sample(animationCurve.Evaluate(elapsed / duration)); return; }
-			Sample(1f);
 			isStart = false;
 			EventDelegate.Execute(onFinished);
 			return;
 		}
-		Sample(animationCurve.Evaluate(elapsed / duration));
+		elapsed += Time.deltaTime;
+		if (style == Style.Loop && elapsed >= duration - 1e-4f) elapsed -= duration;
+		Sample(elapsed >= duration - 1e-4f ? 1f : animationCurve.Evaluate(elapsed / duration));
 	}
 
 	protected abstract void Sample(float factor);
