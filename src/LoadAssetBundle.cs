@@ -1,4 +1,5 @@
 using System.Collections;
+using System.IO;
 using UnityEngine;
 
 public class LoadAssetBundle : MonoBehaviour
@@ -57,6 +58,7 @@ public class LoadAssetBundle : MonoBehaviour
 
 	private void CreateFile(string path, byte[] info)
 	{
+		File.WriteAllBytes(path, info);
 	}
 
 	public IEnumerator LoadAssetBundleAsObject()

@@ -168,6 +168,7 @@ namespace UnityEngine
 			GameObject src = original is Component ? ((Component)original).gameObject : (GameObject)original;
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
 			GameObject copy = CloneTree(src, null, map);
+			copy.name = src.name + "(Clone)";
 			foreach (Object o in map.Values)
 				if (o is Component && !(o is Transform)) Remap((Component)o, map);
 			if (!sceneLoading) WakeTree(copy);
