@@ -12,7 +12,7 @@ namespace UnityEngine
 	public static class Engine
 	{
 		internal static readonly List<GameObject> roots = new List<GameObject>();
-		internal static bool buildingAsset, sceneLoading, inFrame;
+		internal static bool buildingAsset, sceneLoading;
 		internal static readonly List<Invocation> invokes = new List<Invocation>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly List<KeyValuePair<Object, float>> destroyQueue = new List<KeyValuePair<Object, float>>();
@@ -116,10 +116,9 @@ namespace UnityEngine
 		{
 			if (!obj) return;
 			destroyQueue.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
-			if (!inFrame && t <= 0) FlushDestroyed(false);
 		}
 
-		static void FlushDestroyed(bool timed)
+		static void FlushDestroyed()
 		{
 			foreach (KeyValuePair<Object, float> pair in destroyQueue.ToArray())
 			{
@@ -288,29 +287,24 @@ namespace UnityEngine
 		/// <summary>One frame: Start, Update, coroutines, Invoke, LateUpdate, end of frame, Destroy.</summary>
 		public static void Frame()
 		{
-			inFrame = true;
-			try
+			Time.Advance();
+			foreach (MonoBehaviour m in LiveBehaviours())
+				if (!m.started && Live(m)) { m.started = true; Call(m, "Start"); }
+			foreach (MonoBehaviour m in LiveBehaviours())
+				if (m.started && Live(m)) Call(m, "Update");
+			SceneManager.Progress();
+			RunCoroutines(false);
+			foreach (Invocation i in invokes.ToArray())
 			{
-				Time.Advance();
-				foreach (MonoBehaviour m in LiveBehaviours())
-					if (!m.started && Live(m)) { m.started = true; Call(m, "Start"); }
-				foreach (MonoBehaviour m in LiveBehaviours())
-					if (m.started && Live(m)) Call(m, "Update");
-				SceneManager.Progress();
-				RunCoroutines(false);
-				foreach (Invocation i in invokes.ToArray())
-				{
-					if (i.due > Time.time + 1e-4f || !invokes.Contains(i)) continue;
-					invokes.Remove(i);
-					if (i.owner) Call(i.owner, i.method);
-				}
-				foreach (MonoBehaviour m in LiveBehaviours())
-					if (m.started && Live(m)) Call(m, "LateUpdate");
-				RunCoroutines(true);
-				FlushDestroyed(true);
-				Input.keysDown.Clear();
+				if (i.due > Time.time + 1e-4f || !invokes.Contains(i)) continue;
+				invokes.Remove(i);
+				if (i.owner) Call(i.owner, i.method);
 			}
-			finally { inFrame = false; }
+			foreach (MonoBehaviour m in LiveBehaviours())
+				if (m.started && Live(m)) Call(m, "LateUpdate");
+			RunCoroutines(true);
+			FlushDestroyed();
+			Input.keysDown.Clear();
 			SceneManager.LoadPending();
 		}
 

@@ -9,7 +9,7 @@ namespace UnityEngine
 	public class AsyncOperation
 	{
 		internal string scene;
-		internal int frames;
+		internal int allowedFrame;
 		public float progress;
 		public bool isDone;
 		public bool allowSceneActivation = true;
@@ -54,9 +54,11 @@ namespace UnityEngine.SceneManagement
 		internal static void Progress()
 		{
 			if (loading == null) return;
-			loading.frames++;
 			if (loading.progress < 0.9f) { loading.progress = 0.9f; return; }
-			if (loading.allowSceneActivation) { pending = loading.scene; }
+			if (!loading.allowSceneActivation) return;
+			// Activation happens on the frame after it is allowed.
+			if (loading.allowedFrame == 0) loading.allowedFrame = Time.frameCount;
+			else if (Time.frameCount > loading.allowedFrame) pending = loading.scene;
 		}
 
 		internal static void LoadPending()
