@@ -224,8 +224,6 @@ namespace UnityEngine
 				}
 		}
 
-		internal class WaitEndOfFrame { }
-
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			Coroutine co = new Coroutine { owner = owner, routine = routine };
