@@ -7,10 +7,10 @@ namespace Tests
 	/// <summary>A level plays, through the host's level scene.</summary>
 	public class LevelTests
 	{
-		public static LogicHandle Logic { get { return World.Find<LogicHandle>("LogicHandler"); } }
+		internal static LogicHandle Logic { get { return World.Find<LogicHandle>("LogicHandler"); } }
 
 		/// <summary>A level after its camera intro, at the given tutorial step (0: done).</summary>
-		public static void Level(string scene = "scene03", int teachStep = 0)
+		internal static void Level(string scene = "scene03", int teachStep = 0)
 		{
 			World.Reset();
 			GameInfo.SetTeachStep(teachStep);
@@ -18,21 +18,21 @@ namespace Tests
 			Wait(7f);
 		}
 
-		public static Vector2 Screen(float x, float y)
+		internal static Vector2 Screen(float x, float y)
 		{
 			Camera cam = Camera.main;
 			float unit = cam.orthographicSize / 320f;
 			return new Vector2((x - cam.transform.position.x) / unit + 568f, (y - cam.transform.position.y) / unit + 320f);
 		}
 
-		public static void DrawLine(float x1, float y1, float x2, float y2)
+		internal static void DrawLine(float x1, float y1, float x2, float y2)
 		{
 			Vector2 a = Screen(x1, y1), b = Screen(x2, y2);
 			Drag(a.x, a.y, b.x, b.y);
 			Wait(0.05f);
 		}
 
-		public static void TapAt(float x, float y)
+		internal static void TapAt(float x, float y)
 		{
 			Vector2 p = Screen(x, y);
 			Tap(p.x, p.y);
@@ -41,13 +41,13 @@ namespace Tests
 
 		static LineVertsInfo[] Lines() { return GameObject.Find("LogicHandler").GetComponentsInChildren<LineVertsInfo>(); }
 
-		public static void Play()
+		internal static void Play()
 		{
 			Click("UI/MainUIPanel/RightBts/PlayBt");
 			Wait(0.1f);
 		}
 
-		public static void Ride(float x, float y, float angle = 0f)
+		internal static void Ride(float x, float y, float angle = 0f)
 		{
 			Move("Player/Rider", x, y, angle);
 			Wait(0.04f);

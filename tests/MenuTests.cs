@@ -8,7 +8,7 @@ namespace Tests
 	public class MenuTests
 	{
 		/// <summary>MenuUI after the title screen, at the given tutorial step (0: done).</summary>
-		public static void Menu(int teachStep = 0, int clips = 100)
+		internal static void Menu(int teachStep = 0, int clips = 100)
 		{
 			World.Reset();
 			GameInfo.SetTeachStep(teachStep);
