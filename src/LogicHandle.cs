@@ -64,7 +64,6 @@ public class LogicHandle : MonoBehaviour, EventListener {
 	private float oilMax;
 	private Direction pressDirection = Direction.None;
 
-	private int gameScore;
 	private int starCount;
 	private int totalCount;
 	private int jumpNum;
@@ -88,8 +87,11 @@ public class LogicHandle : MonoBehaviour, EventListener {
 	public bool IsZoomCamera {
 		set { isZoomCamera = value; }
 	}
+	/// <summary>
+	/// 10 a whole unit of distance, 100 a star, 30 a jump, 30 a hang, 50 a coaster.
+	/// </summary>
 	public int GameScore {
-		get { return gameScore; }
+		get { return 10 * (int)gameKm + 100 * starCount + 30 * jumpNum + 30 * hangNum + 50 * coasterNum; }
 	}
 	public int StarCount {
 		get { return starCount; }
@@ -213,7 +215,6 @@ public class LogicHandle : MonoBehaviour, EventListener {
 		isPower = false;
 		riderTrans.localPosition = riderStartPos;
 		riderTrans.localRotation = riderStartRot;
-		gameScore = 0;
 		starCount = 0;
 		jumpNum = 0;
 		hangNum = 0;
@@ -240,12 +241,11 @@ public class LogicHandle : MonoBehaviour, EventListener {
 		}
 		UpdatePower();
 		Vector3 pos = riderTrans.position;
-		int preScore = gameScore;
+		int preScore = GameScore;
 		gameKm = Mathf.Max(0, pos.x - riderTrans.parent.TransformPoint(riderStartPos).x);
 		PickStars(pos);
 		UpdateStunts(pos);
-		gameScore = 10 * (int)gameKm + 100 * starCount + 30 * jumpNum + 30 * hangNum + 50 * coasterNum;
-		if(gameScore != preScore) {
+		if(GameScore != preScore) {
 			EventManager.getInstance().PostEvent(mainUI, MainUIController.MainUIEventType.ScoreInfo, null);
 		}
 		if(Vector2.Distance(pos, mCameraFollow.endPosGo.transform.position) <= finishRange) {
@@ -276,7 +276,6 @@ public class LogicHandle : MonoBehaviour, EventListener {
 				star.SetActive(false);
 				pickedStars.Add(star);
 				starCount++;
-				gameScore += 100;
 				EventManager.getInstance().PostEvent(mainUI, MainUIController.MainUIEventType.StarInfo, null);
 			}
 		}
@@ -329,7 +328,6 @@ public class LogicHandle : MonoBehaviour, EventListener {
 	}
 
 	private void PostScore(int addScore, string stuntName) {
-		gameScore = 10 * (int)gameKm + 100 * starCount + 30 * jumpNum + 30 * hangNum + 50 * coasterNum;
 		List<object> paramList = new List<object>();
 		paramList.Add(addScore);
 		paramList.Add(stuntName);
