@@ -70,9 +70,6 @@ public class EventDelegate
 
 public abstract class UITweener : MonoBehaviour
 {
-	public enum Style { Once, Loop, PingPong }
-
-	public Style style = Style.Once;
 	public AnimationCurve animationCurve = new AnimationCurve(new Keyframe(0f, 0f, 0f, 1f), new Keyframe(1f, 1f, 1f, 0f));
 	public float delay;
 	public float duration = 1f;
@@ -83,8 +80,6 @@ public abstract class UITweener : MonoBehaviour
 	float mStartTime;
 	float mFactor;
 	float mSign = 1f;
-
-	public float tweenFactor { get { return mFactor; } }
 
 	void Update()
 	{
@@ -97,9 +92,7 @@ public abstract class UITweener : MonoBehaviour
 		}
 		if (Time.time < mStartTime - 1e-4f) return;
 		mFactor += (duration > 0f ? 1f / duration : 1000f) * delta * mSign;
-		if (style == Style.Loop && mFactor > 1f) mFactor -= 1f;
-		if (style == Style.PingPong && (mFactor > 1f || mFactor < 0f)) { mFactor = Mathf.Clamp01(mFactor); mSign = -mSign; }
-		if (style == Style.Once && (duration == 0f || mFactor > 1f || mFactor < 0f))
+		if (duration == 0f || mFactor > 1f || mFactor < 0f)
 		{
 			mFactor = Mathf.Clamp01(mFactor);
 			Sample(mFactor);
@@ -143,7 +136,6 @@ public abstract class UITweener : MonoBehaviour
 		comp.duration = duration;
 		comp.mFactor = 0f;
 		comp.mSign = 1f;
-		comp.style = Style.Once;
 		comp.animationCurve = new AnimationCurve(new Keyframe(0f, 0f, 0f, 1f), new Keyframe(1f, 1f, 1f, 0f));
 		comp.enabled = true;
 		return comp;

@@ -10,7 +10,6 @@ namespace UnityEngine
 	public class AssetBundle : Object
 	{
 		readonly List<string> lines = new List<string>();
-		public bool unloaded;
 
 		internal static AssetBundle FromText(string text)
 		{
@@ -39,7 +38,8 @@ namespace UnityEngine
 			finally { Engine.buildingAsset = false; }
 		}
 
-		public void Unload(bool unloadAllLoadedObjects) { unloaded = true; }
+		/// <summary>A text bundle holds nothing to free.</summary>
+		public void Unload(bool unloadAllLoadedObjects) { }
 	}
 
 	public class AssetBundleManifest : Object

@@ -9,7 +9,6 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float orthographicSize = 5f;
-		public bool orthographic = true;
 
 		/// <summary>The enabled camera tagged MainCamera on an active object.</summary>
 		public static Camera main
@@ -53,7 +52,6 @@ namespace UnityEngine
 			if (enabled && oneShot != null) Console.WriteLine("sound: " + oneShot.name);
 		}
 		public void Pause() { isPlaying = false; }
-		public void Stop() { isPlaying = false; }
 	}
 
 	public class ParticleSystem : Component
@@ -62,7 +60,6 @@ namespace UnityEngine
 		public bool loop;
 		public bool isPlaying;
 		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
 	}
 
 	public class Animation : Behaviour
@@ -84,7 +81,6 @@ namespace UnityEngine
 		public int renderQueue = 2000;
 		readonly Dictionary<string, float> floats = new Dictionary<string, float>();
 		public void SetFloat(string name, float value) { floats[name] = value; }
-		public float GetFloat(string name) { float v; return floats.TryGetValue(name, out v) ? v : 0; }
 	}
 
 	public class Renderer : Component

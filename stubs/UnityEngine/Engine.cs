@@ -232,8 +232,6 @@ namespace UnityEngine
 			return co;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour owner) { coroutines.RemoveAll(co => co.owner == (object)owner); }
-
 		static void Step(Coroutine co)
 		{
 			if (!co.routine.MoveNext()) { co.done = true; return; }
