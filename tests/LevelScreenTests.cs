@@ -1,6 +1,7 @@
 using UnityEngine;
 using Xunit;
 using static Example.Host;
+using static Tests.World;
 using static Tests.LevelTests;
 
 namespace Tests
@@ -8,10 +9,6 @@ namespace Tests
 	/// <summary>The level's other screens: main UI, pause, result, camera and tutorial.</summary>
 	public class LevelScreenTests
 	{
-		static GameObject Go(string path) { return Engine.FindPath(path); }
-		static string Text(string path) { return Go(path).GetComponent<UILabel>().text; }
-		static string Dialogue(int id) { return DialogueManager.GetInstance().getDialogue(id).content; }
-
 		/// <summary>The level scene03 with a saved best score and its first star saved.</summary>
 		static void SavedLevel(int bestScore)
 		{

@@ -1,6 +1,7 @@
 using UnityEngine;
 using Xunit;
 using static Example.Host;
+using static Tests.World;
 
 namespace Tests
 {
@@ -52,8 +53,6 @@ namespace Tests
 			Move("Player/Rider", x, y, angle);
 			Wait(0.04f);
 		}
-
-		static GameObject Go(string path) { return Engine.FindPath(path); }
 
 		[Fact]
 		public void TheToolsDrawEraseSelectNudgeAndDeleteLines()

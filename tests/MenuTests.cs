@@ -1,6 +1,7 @@
 using UnityEngine;
 using Xunit;
 using static Example.Host;
+using static Tests.World;
 
 namespace Tests
 {
@@ -18,9 +19,6 @@ namespace Tests
 			Click("UI/StartUIPanel/StartBt");
 			Wait(1.5f);
 		}
-
-		static GameObject Go(string path) { return Engine.FindPath(path); }
-		static string Text(string path) { return Go(path).GetComponent<UILabel>().text; }
 
 		[Fact]
 		public void StartSlidesTheMenuInAndAReturnPlacesItAtOnce()
@@ -257,11 +255,11 @@ namespace Tests
 			Menu(1);
 			Assert.False(Go("UI/SelectStagePanel").activeSelf);
 			Assert.True(Go("UI/Teach_Panel").activeSelf);
-			Assert.Equal(DialogueText(1), Text("UI/Teach_Panel/Button/Label"));
+			Assert.Equal(Dialogue(1), Text("UI/Teach_Panel/Button/Label"));
 			Click("UI/Teach_Panel");
-			Assert.Equal(DialogueText(2), Text("UI/Teach_Panel/Button/Label"));
+			Assert.Equal(Dialogue(2), Text("UI/Teach_Panel/Button/Label"));
 			Click("UI/Teach_Panel");
-			Assert.Equal(DialogueText(3), Text("UI/Teach_Panel/Button/Label"));
+			Assert.Equal(Dialogue(3), Text("UI/Teach_Panel/Button/Label"));
 			Click("UI/Teach_Panel");
 			Wait(1f);
 			Assert.Equal(2, GameInfo.GetTeachStep());
@@ -270,16 +268,14 @@ namespace Tests
 			Assert.NotNull(Go("UI/SelectStagePanel/Stage/stage1/TeachSelectPanel"));
 		}
 
-		static string DialogueText(int id) { return DialogueManager.GetInstance().getDialogue(id).content; }
-
 		[Fact]
 		public void LaterTutorialStepsPutTheirHintsOnTheirTargets()
 		{
 			Menu(5);
-			Assert.Equal(DialogueText(8), Text("UI/SharePanel/LevelTitle/Icon/TeachSelectPanel/LT/Lb"));
+			Assert.Equal(Dialogue(8), Text("UI/SharePanel/LevelTitle/Icon/TeachSelectPanel/LT/Lb"));
 			Assert.False(Go("UI/SelectStagePanel/SelectBike").activeSelf);
 			Menu(6);
-			Assert.Equal(DialogueText(9), Text("UI/SelectStagePanel/SelectBike/TeachSelectPanel/LT/Lb"));
+			Assert.Equal(Dialogue(9), Text("UI/SelectStagePanel/SelectBike/TeachSelectPanel/LT/Lb"));
 			Menu(8);
 			Assert.NotNull(Go("UI/SelectStagePanel/Stage/stage4/TeachSelectPanel"));
 		}

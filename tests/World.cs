@@ -34,6 +34,11 @@ namespace Tests
 			return writer.ToString();
 		}
 
+		/// <summary>The object at a path from a scene root, active or not.</summary>
+		public static GameObject Go(string path) { return Engine.FindPath(path); }
+		public static string Text(string path) { return Go(path).GetComponent<UILabel>().text; }
+		public static string Dialogue(int id) { return DialogueManager.GetInstance().getDialogue(id).content; }
+
 		public static T Find<T>(string path) where T : Component { return GameObject.Find(path).GetComponent<T>(); }
 	}
 }
