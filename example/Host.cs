@@ -54,7 +54,8 @@ namespace Example
 			return go;
 		}
 
-		static Vector3 WorldToScreen(Vector3 world)
+		/// <summary>The screen pixel of a world point, through the main camera.</summary>
+		public static Vector3 WorldToScreen(Vector3 world)
 		{
 			Camera cam = Camera.main;
 			float unit = cam.orthographicSize / (Screen.height / 2f);

@@ -19,23 +19,16 @@ namespace Tests
 			Wait(7f);
 		}
 
-		internal static Vector2 Screen(float x, float y)
-		{
-			Camera cam = Camera.main;
-			float unit = cam.orthographicSize / 320f;
-			return new Vector2((x - cam.transform.position.x) / unit + 568f, (y - cam.transform.position.y) / unit + 320f);
-		}
-
 		internal static void DrawLine(float x1, float y1, float x2, float y2)
 		{
-			Vector2 a = Screen(x1, y1), b = Screen(x2, y2);
+			Vector2 a = WorldToScreen(new Vector3(x1, y1)), b = WorldToScreen(new Vector3(x2, y2));
 			Drag(a.x, a.y, b.x, b.y);
 			Wait(0.05f);
 		}
 
 		internal static void TapAt(float x, float y)
 		{
-			Vector2 p = Screen(x, y);
+			Vector2 p = WorldToScreen(new Vector3(x, y));
 			Tap(p.x, p.y);
 			Wait(0.05f);
 		}
