@@ -29,7 +29,8 @@ namespace Example
 			GameObject go = parent;
 			foreach (string name in path.Split('/'))
 			{
-				GameObject found = go != null ? (go.transform.Find(name) ? go.transform.Find(name).gameObject : null) : Engine.FindPath(name);
+				Transform existing = go != null ? go.transform.Find(name) : null;
+				GameObject found = go == null ? Engine.FindPath(name) : existing != null ? existing.gameObject : null;
 				if (found != null) { go = found; continue; }
 				GameObject child = new GameObject(name);
 				if (go != null) child.transform.SetParent(go.transform, false);
