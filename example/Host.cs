@@ -135,10 +135,21 @@ namespace Example
 			if (widget != null) s += " color=" + widget.color;
 			UIProgressBar bar = go.GetComponent<UIProgressBar>();
 			if (bar != null) s += " value=" + bar.value.ToString(CultureInfo.InvariantCulture);
+			Camera cam = go.GetComponent<Camera>();
+			if (cam != null) s += " size=" + cam.orthographicSize.ToString(CultureInfo.InvariantCulture);
+			SkeletonAnimation skeleton = go.GetComponent<SkeletonAnimation>();
+			if (skeleton != null) s += " skeleton=" + (skeleton.skeletonDataAsset != null ? skeleton.skeletonDataAsset.name : "none") + " animation=" + skeleton.AnimationName;
 			return s;
 		}
 
 		static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+		/// <summary>The line after its first n words: a PATH may hold spaces.</summary>
+		static string Rest(string line, int n)
+		{
+			string[] a = line.Trim().Split(new[] { ' ' }, n + 1, StringSplitOptions.RemoveEmptyEntries);
+			return a.Length > n ? a[n].Trim() : "";
+		}
 
 		/// <summary>Runs one command line; false for an unknown command.</summary>
 		public static bool Run(string line)
@@ -147,17 +158,17 @@ namespace Example
 			if (a.Length == 0 || a[0].StartsWith("#")) return true;
 			switch (a[0])
 			{
-				case "load": SceneManager.Load(a[1]); return true;
+				case "load": SceneManager.Load(a[1]); Engine.Frame(); return true;
 				case "wait": Wait(F(a[1])); return true;
-				case "click": Click(a[1]); Engine.Frame(); return true;
-				case "press": Press(a[1], true); Engine.Frame(); return true;
-				case "release": Press(a[1], false); Engine.Frame(); return true;
+				case "click": Click(Rest(line, 1)); Engine.Frame(); return true;
+				case "press": Press(Rest(line, 1), true); Engine.Frame(); return true;
+				case "release": Press(Rest(line, 1), false); Engine.Frame(); return true;
 				case "drag": Drag(F(a[1]), F(a[2]), F(a[3]), F(a[4])); Engine.Frame(); return true;
 				case "tap": Tap(F(a[1]), F(a[2])); Engine.Frame(); return true;
 				case "pinch": Pinch(F(a[1]), F(a[2]), F(a[3])); Engine.Frame(); return true;
 				case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), a[1])); Engine.Frame(); return true;
-				case "move": Move(a[4], F(a[1]), F(a[2]), F(a[3])); return true;
-				case "show": Console.WriteLine(Show(a[1])); return true;
+				case "move": Move(Rest(line, 4), F(a[1]), F(a[2]), F(a[3])); return true;
+				case "show": Console.WriteLine(Show(Rest(line, 1))); return true;
 				case "pref":
 					if (a.Length > 2)
 					{

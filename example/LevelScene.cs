@@ -1,6 +1,6 @@
 // The host's builder of the level scenes scene01 to scene45: the camera, the rules
 // (LogicHandler), the touches (FingerGestures), the stars, the rider and the finish, and the UI:
-// the main UI, the pause panel, the result panel and, in scene01, the in-level tutorial.
+// the main UI, the pause panel and the result panel.
 using UnityEngine;
 
 namespace Example
@@ -12,7 +12,7 @@ namespace Example
 		public static readonly Vector3 FinishPosition = new Vector3(4, 0, 0);
 		public static readonly Vector3[] StarPositions = { new Vector3(-2, 0, 0), new Vector3(0, 1, 0), new Vector3(2, 0, 0) };
 
-		static void BuildLevel(int level)
+		static void BuildLevel()
 		{
 			GameObject cam = Camera2D();
 			GameObject logic = N(null, "LogicHandler");
@@ -38,15 +38,6 @@ namespace Example
 			ResultUIController result = BuildResultPanel(N(ui, "ResultPanel"));
 			result.blackMask = blackMask;
 			logicHandle.resultUI = result;
-			if (level == 1)
-			{
-				GameObject teach = N(ui, "TeachInfoPanel");
-				C<UILabel>(teach, "LT/Lb");
-				C<UILabel>(teach, "RT/Lb");
-				C<BoxCollider>(teach, null);
-				TeachTipController tip = teach.AddComponent<TeachTipController>();
-				tip.pointPos = new[] { new Vector3(-300, 100, 0), new Vector3(0, 100, 0), new Vector3(300, 100, 0) };
-			}
 		}
 
 		static MainUIController BuildMainUI(GameObject main)
@@ -58,7 +49,7 @@ namespace Example
 			C<ParticleSystem>(score, "newRecord/fx_UI_NewRecord/fx");
 			ScaleTween(N(score, "newRecord"), 0);
 			C<UISprite>(score, "coolLabel");
-			ScaleTween(N(score, "coolLabel"), 0);
+			TweenScale cool = ScaleTween(N(score, "coolLabel"), 0);
 			for (int i = 1; i <= 3; i++)
 			{
 				C<UISprite>(main, "StarsSprite/starSp" + i + "/star");
@@ -81,11 +72,14 @@ namespace Example
 				Button(main, "DirectButtons/" + name);
 			Button(main, "PauseBt");
 			GameObject tips = N(main, "BuyCarTips");
+			tips.transform.localPosition = new Vector3(0, -400, 0);
 			C<UILabel>(Button(tips, "tween"), "LT/Lb");
 			MoveTween(tips, 0, new Vector3(0, -400, 0), Vector3.zero);
 			MoveTween(tips, 1, Vector3.zero, new Vector3(0, -400, 0));
 			N(main, "Bg", false);
-			return main.AddComponent<MainUIController>();
+			MainUIController mainUI = main.AddComponent<MainUIController>();
+			cool.onFinished.Add(new EventDelegate(mainUI, "OnFinishCoolLabel"));
+			return mainUI;
 		}
 
 		static PauseUIController BuildPausePanel(GameObject panel)

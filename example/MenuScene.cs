@@ -35,7 +35,6 @@ namespace Example
 			StartUIController startUI = start.AddComponent<StartUIController>();
 
 			// Stage menu.
-			stage.transform.localPosition = new Vector3(1136, 0, 0);
 			GameObject list = N(stage, "Stage");
 			C<UIWidget>(list, null).alpha = 0f;
 			for (int i = 1; i <= 40; i++)
@@ -61,7 +60,6 @@ namespace Example
 			StageUIController stageUI = stage.AddComponent<StageUIController>();
 
 			// Share bar.
-			share.transform.localPosition = new Vector3(1136, 0, 0);
 			C<UIPanel>(share, null);
 			GameObject bottle = Button(share, "Bottle");
 			C<UILabel>(bottle, "Label");

@@ -13,10 +13,7 @@ namespace Example
 			SceneManager.Register("MenuUI", BuildMenu);
 			SceneManager.Register("loadingScene", BuildLoading);
 			for (int i = 1; i <= 45; i++)
-			{
-				int level = i;
-				SceneManager.Register("scene" + level.ToString("00"), () => BuildLevel(level));
-			}
+				SceneManager.Register("scene" + i.ToString("00"), BuildLevel);
 			Resources.RegisterPrefab("Prefabs/TeachSelectPanel", BuildTeachSelectPanel);
 			Resources.RegisterPrefab("Prefabs/TeachHandPanel", BuildTeachHandPanel);
 			Resources.RegisterPrefab("Prefabs/TeachGoPanel", BuildTeachGoPanel);

@@ -210,7 +210,7 @@ public class LevelUIController : BaseUIController
 				// Title panel clicks are blocked for 3 seconds so the reward panel cannot be
 				// closed by repeated taps while the effect plays.
 				isCanTouch = false;
-				Invoke(delegate{isCanTouch = true;},3);
+				Invoke(delegate{isCanTouch = true;},3f);
 				
 				SetGetMotorFashionInfo();
 				getTitleFxTrans.gameObject.SetActive(true);

@@ -120,7 +120,7 @@ public class LineRender : MonoBehaviour {
 		}
 	}
 
-	private void DropSelection() {
+	public void DropSelection() {
 		selectedLine = null;
 		PostMainUI(MainUIController.MainUIEventType.HideDirectBt, null);
 	}

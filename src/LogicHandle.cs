@@ -202,6 +202,8 @@ public class LogicHandle : MonoBehaviour, EventListener {
 		offLineTime = 0;
 		turnAngle = 0;
 		lastAngle = riderTrans.eulerAngles.z;
+		// No list: the score label shows the run's score from its start.
+		EventManager.getInstance().PostEvent(mainUI, MainUIController.MainUIEventType.ScoreInfo, null);
 		if(isZoomCamera) {
 			mCameraFollow.ZoomCameraSize = zoomCameraSize;
 			mCameraFollow.PlayZoomIn(mCameraFollow.ZoomCameraSize);
@@ -227,6 +229,9 @@ public class LogicHandle : MonoBehaviour, EventListener {
 		}
 		pickedStars.Clear();
 		mLineRender.IsLineActive = true;
+		// The main UI lights the draw tool on restart without a DrawEvent.
+		mLineRender.Pen = PenState.Draw;
+		mLineRender.DropSelection();
 		mCameraFollow.IsPlayGame = false;
 		mCameraFollow.CancelStartAnimation();
 		EventManager.getInstance().PostEvent(mainUI, MainUIController.MainUIEventType.RestartEvent, null);

@@ -28,7 +28,9 @@ namespace Tests
 			Assert.Equal("50", Text("UI/MainUIPanel/ScoreLabel/ScoreLabel"));
 			Assert.True(Go("UI/MainUIPanel/StarsSprite/starSp1/starL").activeSelf);
 			Assert.True(Go("UI/MainUIPanel/StarsSprite/starSp2/star").activeSelf);
+			Click("UI/MainUIPanel/LeftBts/GumBt");
 			Play();
+			Assert.Equal("0", Text("UI/MainUIPanel/ScoreLabel/ScoreLabel"));
 			Wait(0.5f);
 			Assert.Equal(-200f, Go("UI/MainUIPanel/LeftBts").transform.localPosition.x, 1);
 			Assert.False(Go("UI/MainUIPanel/RightBts/PlayBt").activeSelf);
@@ -40,6 +42,9 @@ namespace Tests
 			Assert.Equal(0f, Go("UI/MainUIPanel/LeftBts").transform.localPosition.x, 1);
 			Assert.False(Go("UI/MainUIPanel/ScoreLabel/newRecord").activeSelf);
 			Assert.True(Go("UI/MainUIPanel/RightBts/PlayBt").activeSelf);
+			// The restart lights the draw tool, and the pen draws again.
+			DrawLine(-4, -0.2f, 4, -0.2f);
+			Assert.Single(Lines());
 		}
 
 		[Fact]
@@ -47,9 +52,12 @@ namespace Tests
 		{
 			SavedLevel(0);
 			Assert.False(Go("UI/MainUIPanel/ScoreLabel").activeSelf);
-			for (int i = 0; i < 2; i++)
+			Assert.Equal(-400f, Go("UI/MainUIPanel/BuyCarTips").transform.localPosition.y, 1);
+			// The offer comes after three or four counts; each restart counts twice.
+			for (int i = 0; i < 3; i++)
 			{
 				Play();
+				Wait(0.4f);
 				Click("UI/MainUIPanel/RestartBt");
 				Wait(0.4f);
 			}
@@ -299,23 +307,6 @@ namespace Tests
 			Wait(1f);
 			float limit = cam.GetComponent<CameraFollow>().BgSize.x * (1 - cam.orthographicSize / max);
 			Assert.Equal(limit, cam.transform.localPosition.x, 2);
-		}
-
-		[Fact]
-		public void TheLevelTutorialStepsThroughItsHints()
-		{
-			Level("scene01", 3);
-			Assert.True(Logic.IsPause);
-			Assert.True(Go("UI/TeachInfoPanel/LT").activeSelf);
-			Click("UI/TeachInfoPanel");
-			Assert.Equal(new Vector3(0, 100, 0), Go("UI/TeachInfoPanel/LT").transform.localPosition);
-			Click("UI/TeachInfoPanel");
-			Assert.True(Go("UI/TeachInfoPanel/RT").activeSelf);
-			Assert.False(Go("UI/TeachInfoPanel/LT").activeSelf);
-			Click("UI/TeachInfoPanel");
-			Assert.False(Logic.IsPause);
-			Assert.False(Go("UI/TeachInfoPanel").activeSelf);
-			Assert.Equal(0, GameInfo.GetTeachStep());
 		}
 
 		[Fact]

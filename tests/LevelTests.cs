@@ -33,7 +33,7 @@ namespace Tests
 			Wait(0.05f);
 		}
 
-		static LineVertsInfo[] Lines() { return GameObject.Find("LogicHandler").GetComponentsInChildren<LineVertsInfo>(); }
+		internal static LineVertsInfo[] Lines() { return GameObject.Find("LogicHandler").GetComponentsInChildren<LineVertsInfo>(); }
 
 		internal static void Play()
 		{
@@ -158,6 +158,8 @@ namespace Tests
 			Ride(-3.5f, 0);
 			Assert.Equal(1, Logic.JumpNum);
 			Assert.Equal("good", Go("UI/MainUIPanel/ScoreLabel/coolLabel").GetComponent<UISprite>().spriteName);
+			Wait(0.3f);
+			Assert.False(Go("UI/MainUIPanel/ScoreLabel/coolLabel").activeSelf);
 			// A short hop is no jump.
 			Ride(-3.5f, 2);
 			Ride(-3.5f, 0);

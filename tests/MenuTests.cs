@@ -177,6 +177,7 @@ namespace Tests
 		public void TheNextTitleIsBoughtAndItsRewardsOpenTheirPage()
 		{
 			Menu(0, 100);
+			Assert.Equal("Rookie Title", Text("UI/SharePanel/LevelTitle/TitleLabel1"));
 			Click("UI/SharePanel/LevelTitle"); Wait(0.1f);
 			Assert.True(Go("UI/TitlePanel").activeSelf);
 			Assert.True(Go("UI/TitlePanel/Level/level1/Sp_current").activeSelf);
@@ -187,6 +188,9 @@ namespace Tests
 			Assert.Equal(2, GameInfo.GetTitleLevel());
 			Assert.Equal(90, GameInfo.GetGameClips());
 			Wait(0.6f);
+			Assert.True(Go("UI/TitlePanel/ChengHao_Panel").activeSelf);
+			// For 3 s a tap does not close the rewards.
+			Click("UI/TitlePanel/ChengHao_Panel");
 			Assert.True(Go("UI/TitlePanel/ChengHao_Panel").activeSelf);
 			Transform items = Go("UI/TitlePanel/ChengHao_Panel/GetItem").transform;
 			Wait(0.1f);
@@ -264,6 +268,7 @@ namespace Tests
 			Wait(1f);
 			Assert.Equal(2, GameInfo.GetTeachStep());
 			Assert.True(Go("UI/SelectStagePanel").activeSelf);
+			Assert.Equal(Vector3.zero, Go("UI/SelectStagePanel").transform.localPosition);
 			Assert.False(Go("UI/SelectStagePanel/SelectBike").activeSelf);
 			Assert.NotNull(Go("UI/SelectStagePanel/Stage/stage1/TeachSelectPanel"));
 		}

@@ -49,6 +49,14 @@ public class EventDelegate
 	public Callback callback;
 	public bool oneShot;
 
+	public EventDelegate() { }
+
+	/// <summary>A scene's form: the method of that name on target, private ones included.</summary>
+	public EventDelegate(MonoBehaviour target, string methodName)
+	{
+		callback = (Callback)System.Delegate.CreateDelegate(typeof(Callback), target, methodName);
+	}
+
 	public static EventDelegate Add(List<EventDelegate> list, Callback callback, bool oneShot = false)
 	{
 		foreach (EventDelegate d in list)
