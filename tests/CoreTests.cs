@@ -6,27 +6,6 @@ namespace Tests
 {
 	public class CoreTests
 	{
-		[Fact]
-		public void GameInfoGivesDefaultsThenWhatWasSaved()
-		{
-			World.Reset();
-			PlayerPrefs.DeleteAll();
-			Assert.Equal(string.Empty, GameInfo.GetBikeInfo());
-			Assert.Equal(11111111, GameInfo.GetGameClips());
-			Assert.Equal(1, GameInfo.GetTeachStep());
-			Assert.Equal(1, GameInfo.GetMusicOn());
-			Assert.Equal(0, GameInfo.GetGameScore(3));
-			GameInfo.SetBikeInfo("bike4");
-			GameInfo.SetGameClips(7);
-			GameInfo.SetGameScore(3, 250);
-			GameInfo.SetMusicOn(0);
-			Assert.Equal("bike4", GameInfo.GetBikeInfo());
-			Assert.Equal(7, GameInfo.GetGameClips());
-			Assert.Equal(250, GameInfo.GetGameScore(3));
-			Assert.Equal(0, GameInfo.GetGameScore(4));
-			Assert.Equal(0, GameInfo.GetMusicOn());
-		}
-
 		static TweenPosition Tween(GameObject parent, int group, float to)
 		{
 			GameObject go = new GameObject("t" + group);

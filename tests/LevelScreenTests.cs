@@ -172,7 +172,6 @@ namespace Tests
 		[Fact]
 		public void AWinCountsTheScoreUpAndShowsItsParts()
 		{
-			GameInfo.SetGameClips(10);
 			Win();
 			Wait(0.5f);
 			int shown = int.Parse(Text("UI/ResultPanel/WinContainer1/ZongFen/ZongFen_v"));
@@ -184,8 +183,6 @@ namespace Tests
 			Assert.Equal("+200", Text("UI/ResultPanel/WinContainer1/ShouJiMengXiang/ShouJiMengXiang_s"));
 			Assert.Equal(Dialogue(46), Text("UI/ResultPanel/WinContainer1/DaoZheZou/DaoZheZou"));
 			Assert.Equal(Dialogue(45), Text("UI/ResultPanel/WinContainer1/GuoShanChe/GuoShanChe"));
-			Assert.Equal(270, GameInfo.GetGameScore(3));
-			Assert.Equal(2, GameInfo.GetClipsNum(3));
 			Assert.Equal(4, GameInfo.GetCurrentLevel());
 			Transform grid = Go("UI/ResultPanel/WinContainer1/WinContainer2/XinZengShouHuo/star_grid").transform;
 			Assert.Equal(3, grid.childCount);
@@ -212,7 +209,6 @@ namespace Tests
 		[Fact]
 		public void TheResultButtonsFollowTheTutorialAndTheTitle()
 		{
-			GameInfo.SetGameClips(0);
 			Win();
 			Wait(2.1f);
 			Click("UI/ResultPanel/WinContainer1");

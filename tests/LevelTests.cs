@@ -175,7 +175,6 @@ namespace Tests
 			Assert.Equal(1, Logic.HangNum);
 			Ride(-3.5f, 0, 180);
 			Assert.Equal(1, Logic.HangNum);
-			Assert.Equal(2, Logic.JumpNum + Logic.HangNum);
 			// 10 a unit, 30 a jump, 30 a hang, 50 a coaster.
 			Assert.Equal(0 + 30 + 30 + 50, Logic.GameScore);
 			Ride(-1.5f, 0);

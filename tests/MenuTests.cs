@@ -92,8 +92,7 @@ namespace Tests
 		public void TheVideoButtonPlaysTheTutorialMovie()
 		{
 			Menu();
-			Click("UI/SelectStagePanel/playVideo");
-			Assert.Equal("Teach02.mp4", Handheld.lastMovie);
+			Assert.Contains("movie: Teach02.mp4", World.Output(() => Click("UI/SelectStagePanel/playVideo")));
 		}
 	
 
@@ -251,6 +250,21 @@ namespace Tests
 			Click("UI/ShopPanel/Return/back");
 			Assert.False(Go("UI/ShopPanel").activeSelf);
 			Assert.True(Go("UI/SelectStagePanel").activeSelf);
+		}
+
+		[Fact]
+		public void APaidPackAddsItsClipsWhenTheStorePays()
+		{
+			// The store controller lives as long as the process; here the shop sets it up as on a first visit.
+			typeof(ShopUIController).GetField("m_StoreController", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+			Menu(0, 100);
+			Click("UI/SharePanel/Bottle"); Wait(0.1f);
+			UnityEngine.Purchasing.StoreStandIn.ApprovePayment(true);
+			try { Click("UI/ShopPanel/ShopList/Shop02"); Wait(0.1f); }
+			finally { UnityEngine.Purchasing.StoreStandIn.ApprovePayment(false); }
+			Assert.Equal("x10", Text("UI/ShopPanel/GetItem/Icon/Label"));
+			Wait(2.5f);
+			Assert.Equal(110, GameInfo.GetGameClips());
 		}
 
 		[Fact]

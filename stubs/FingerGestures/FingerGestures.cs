@@ -2,7 +2,7 @@
 // and OnPinch messages to the object "FingerGestures"; here the host sends them.
 using UnityEngine;
 
-public enum ContinuousGesturePhase { None, Started, Updated, Ended }
+public enum ContinuousGesturePhase { Started, Updated, Ended }
 
 public class TapGesture
 {

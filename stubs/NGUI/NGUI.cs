@@ -29,7 +29,7 @@ public class UIEventListener : MonoBehaviour
 /// <summary>The touch being handled; the host fills it in before it sends a UI event.</summary>
 public class UICamera : MonoBehaviour
 {
-	public enum ClickNotification { None, Always, BasedOnDelta }
+	public enum ClickNotification { Always, BasedOnDelta }
 
 	public class MouseOrTouch
 	{
@@ -206,8 +206,6 @@ public abstract class UIRect : MonoBehaviour
 {
 	public class AnchorPoint
 	{
-		public Transform target;
-		public float relative;
 		public int absolute;
 	}
 
@@ -220,13 +218,12 @@ public abstract class UIRect : MonoBehaviour
 
 public class UIWidget : UIRect
 {
-	public enum Pivot { TopLeft, Top, TopRight, Left, Center, Right, BottomLeft, Bottom, BottomRight }
+	public enum Pivot { Left, Center }
 
 	public Color color = Color.white;
 	public Pivot pivot = Pivot.Center;
 	public int width = 100;
 	public int height = 100;
-	public int depth;
 	public override float alpha { get { return color.a; } set { color.a = value; } }
 	public Vector2 localSize { get { return new Vector2(width, height); } }
 }
@@ -254,51 +251,24 @@ public class UIPanel : UIRect
 	public override float alpha { get { return mAlpha; } set { mAlpha = value; } }
 }
 
-/// <summary>Lays its active children out in a row, cellWidth apart.</summary>
-public class UIGrid : MonoBehaviour
-{
-	public float cellWidth = 200f;
-	public void Reposition()
-	{
-		int i = 0;
-		foreach (Transform child in transform)
-			if (child.gameObject.activeSelf) child.localPosition = new Vector3(cellWidth * i++, 0f, 0f);
-	}
-}
+public class UIGrid : MonoBehaviour { }
 
 public class UIProgressBar : UIWidget
 {
 	public float value;
 }
 
-/// <summary>Runs its frames once DelayTime has passed since Play.</summary>
+/// <summary>A sprite's frames; there are none to run here.</summary>
 public class UISpriteAnimation : MonoBehaviour
 {
 	public int mGroupID;
 	public float DelayTime;
-	public int framesPerSecond = 30;
-	public int frameCount = 1;
-	public int frameIndex;
-	bool mPlaying;
-	float mElapsed;
-
-	public bool isPlaying { get { return mPlaying; } }
-	public void Play() { mPlaying = true; }
-	public void ResetToBeginning() { mElapsed = 0f; frameIndex = 0; }
-
-	void Update()
-	{
-		if (!mPlaying) return;
-		mElapsed += Time.deltaTime;
-		if (mElapsed < DelayTime) return;
-		frameIndex = (int)((mElapsed - DelayTime) * framesPerSecond);
-		if (frameIndex >= frameCount) { frameIndex = frameCount - 1; mPlaying = false; }
-	}
+	public void Play() { }
+	public void ResetToBeginning() { }
 }
 
 public static class NGUITools
 {
 	public static void SetActive(GameObject go, bool state) { if (go) go.SetActive(state); }
 	public static bool GetActive(GameObject go) { return go && go.activeInHierarchy; }
-	public static bool GetActive(Behaviour mb) { return mb && mb.enabled && mb.gameObject.activeInHierarchy; }
 }

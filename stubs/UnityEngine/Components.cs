@@ -87,7 +87,6 @@ namespace UnityEngine
 	{
 		public Material sharedMaterial = new Material();
 		public int sortingOrder;
-		public bool enabled = true;
 	}
 
 	public class MeshRenderer : Renderer { }

@@ -182,7 +182,6 @@ namespace UnityEngine
 			buildingAsset = asset;
 			go.activeFlag = src.activeFlag;
 			go.tag = src.tag;
-			go.layer = src.layer;
 			map[src] = go;
 			map[src.transform] = go.transform;
 			if (parent != null) { roots.Remove(go); go.transform.SetParent(parent, false); }

@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine's runtime services: Time, Random, Input, KeyCode, PlayerPrefs (kept in
-// memory), Resources, Application, Screen, Debug, GUI, Handheld, WWW, AssetBundle and the
-// attributes ContextMenu and ExecuteInEditMode.
+// memory), Resources, Application, Screen, Debug, GUI, Handheld, WWW and the attributes
+// ContextMenu and ExecuteInEditMode.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -24,12 +24,11 @@ namespace UnityEngine
 	public static class Random
 	{
 		static readonly System.Random random = new System.Random();
-		/// <summary>The int maximum is exclusive, the float one inclusive, as in Unity.</summary>
+		/// <summary>The maximum is exclusive, as in Unity for ints.</summary>
 		public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }
-		public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
 	}
 
-	public enum KeyCode { None, Space, Escape, Return, Backspace, A, B, C, D }
+	public enum KeyCode { Space }
 
 	public static class Input
 	{
@@ -104,16 +103,14 @@ namespace UnityEngine
 		public static void Label(Rect position, string text) { }
 	}
 
-	public enum FullScreenMovieControlMode { Full, Minimal, CancelOnInput, Hidden }
-	public enum FullScreenMovieScalingMode { None, AspectFit, AspectFill, Fill }
+	public enum FullScreenMovieControlMode { CancelOnInput }
+	public enum FullScreenMovieScalingMode { Fill }
 
 	/// <summary>The device's movie player: here it prints what it was asked to play.</summary>
 	public static class Handheld
 	{
-		public static string lastMovie;
 		public static bool PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode controlMode, FullScreenMovieScalingMode scalingMode)
 		{
-			lastMovie = path;
 			Console.WriteLine("movie: " + path);
 			return true;
 		}
@@ -128,17 +125,14 @@ namespace UnityEngine
 	/// <summary>Reads a file path or a file:// URL at once.</summary>
 	public class WWW : IDisposable
 	{
-		public readonly string url;
 		public byte[] bytes;
 		public string error;
 		public WWW(string url)
 		{
-			this.url = url;
 			string path = url.StartsWith("file://") ? url.Substring(7) : url;
 			try { bytes = File.ReadAllBytes(path); }
 			catch (Exception e) { error = e.Message; bytes = new byte[0]; }
 		}
-		public bool isDone { get { return true; } }
 		public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
 		public AssetBundle assetBundle { get { return error == null ? AssetBundle.FromText(text) : null; } }
 		public void Dispose() { }

@@ -43,7 +43,6 @@ namespace UnityEngine.SceneManagement
 
 		/// <summary>The load happens at the end of the frame, as Unity loads on the next frame.</summary>
 		public static void LoadScene(string name) { pending = name; }
-		public static void LoadScene(int index) { LoadScene(names[index]); }
 
 		public static AsyncOperation LoadSceneAsync(string name)
 		{
