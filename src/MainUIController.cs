@@ -389,10 +389,6 @@ public class MainUIController : BaseUIController, EventListener {
             if(mLogicHandle.IsPlay) {
                 EventManager.getInstance().PostEvent(mLogicHandle, LogicHandle.LogicEventType.RestartEvent, null);
             }
-            // This click counts toward the bike offer as well as the RestartEvent handled above,
-            // so one restart press can raise restartCount twice if the logic side reposts
-            // RestartEvent to this controller.
-            restartCount++;
             AudioManager.GetInstance().PlaySound(SoundConfig.SoundConfigRowType.common1);
         } else if(go.name == "PauseBt") {
             EventManager.getInstance().PostEvent(pauseUI, PauseUIController.PauseEventType.PlayTween, null);

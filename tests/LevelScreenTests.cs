@@ -53,9 +53,11 @@ namespace Tests
 			SavedLevel(0);
 			Assert.False(Go("UI/MainUIPanel/ScoreLabel").activeSelf);
 			Assert.Equal(-400f, Go("UI/MainUIPanel/BuyCarTips").transform.localPosition.y, 1);
-			// The offer comes after three or four counts; each restart counts twice.
-			for (int i = 0; i < 3; i++)
+			// The offer comes after the third or fourth restart.
+			for (int i = 0; i < 4; i++)
 			{
+				if (i == 2)
+					Assert.Equal(-400f, Go("UI/MainUIPanel/BuyCarTips").transform.localPosition.y, 1);
 				Play();
 				Wait(0.4f);
 				Click("UI/MainUIPanel/RestartBt");
