@@ -132,10 +132,16 @@ public class BikeUIController : BaseUIController
 		bikeContainerTrans.gameObject.SetActive(true);
 		fashionContainerTrans.gameObject.SetActive(false);
 
+		// Leaving from the outfit list leaves clickMotorGo on an outfit, so it is put back on the
+		// equipped bike.
+		if(mMotorOrFashion == MotorOrFashion.Fashion){
+			InitBikeListInfo();
+		}
 		mMotorOrFashion = MotorOrFashion.Motor;
 
 		bottleNum = sharePanel.transform.FindChild("Bottle").FindChild("Label").GetComponent<UILabel>();
 		bottleNum.text = GameInfo.GetGameClips().ToString();
+		totalNum = GameInfo.GetGameClips();
 
 		PlayTweenGroup(gameObject);
 

@@ -296,6 +296,7 @@ public class HPMonoBehaviour : MonoBehaviour
 	public Thread AsyncThreadHandle(VoidDelegate del, System.Threading.ThreadPriority prio = System.Threading.ThreadPriority.Normal)
 	{
 		Thread thread = new Thread(del.Invoke);
+		thread.Priority = prio;
 		thread.Start();
 		return thread;
 	}

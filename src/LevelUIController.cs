@@ -185,8 +185,9 @@ public class LevelUIController : BaseUIController
 	private void OnClickConfirm(GameObject go)
 	{
 		// An enabled collider on buyFailPanel marks the "not enough currency" prompt as open, and
-		// confirm clicks are ignored until it is dismissed.
-		if(buyFailPanel.GetComponent<BoxCollider>().enabled)
+		// confirm clicks are ignored until it is dismissed; once the title is bought they are
+		// ignored until the title panel takes over.
+		if(buyFailPanel.GetComponent<BoxCollider>().enabled || levelNo != GameInfo.GetTitleLevel()+1)
 		{
 			return;	
 		}
@@ -456,7 +457,7 @@ public class LevelUIController : BaseUIController
 		sharePanel.SetActive(true);
 		
 		//称号界面教学
-		if(GameInfo.GetTeachStep() == 6)
+		if(GameInfo.GetTeachStep() == 6 && transform.FindChild("BackButton").FindChild("TeachSelectPanel") == null)
 		{
 			GameObject refer = Resources.Load<GameObject>("Prefabs/TeachSelectPanel");
 			GameObject teachPanel = GameObject.Instantiate(refer) as GameObject;

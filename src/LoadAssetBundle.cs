@@ -53,7 +53,10 @@ public class LoadAssetBundle : MonoBehaviour
 				Debug.Log(tempWww.error);
 			}
 			CreateFile(Application.streamingAssetsPath + "/" + abPath, tempWww.bytes);
+			tempWww.Dispose();
 		}
+		mab.Unload(false);
+		www.Dispose();
 	}
 
 	private void CreateFile(string path, byte[] info)
@@ -75,6 +78,7 @@ public class LoadAssetBundle : MonoBehaviour
 		// Dependencies are loaded and kept in memory before the target bundle, so its references
 		// resolve on LoadAsset.
 		string[] dps = manifest.GetAllDependencies(assetBundleName);
+		mab.Unload(false);
 		AssetBundle[] abs = new AssetBundle[dps.Length];
 		for (int i = 0; i < dps.Length; i++)
 		{
@@ -82,6 +86,7 @@ public class LoadAssetBundle : MonoBehaviour
 			WWW dwww = new WWW(url2);
 			yield return dwww;
 			abs[i] = dwww.assetBundle;
+			dwww.Dispose();
 			if (abs[i] == null)
 			{
 				Debug.Log(abs[i] + "依赖为空");
@@ -98,12 +103,16 @@ public class LoadAssetBundle : MonoBehaviour
 			AssetBundle ab = www2.assetBundle;
 			GameObject gobj = ab.LoadAsset(assetName) as GameObject;
 			Object.Instantiate(gobj);
+			ab.Unload(false);
 		}
 		// Unload(false) frees the dependency bundles but keeps already instantiated objects alive.
 		AssetBundle[] array = abs;
 		foreach (AssetBundle ab in array)
 		{
-			ab.Unload(false);
+			if (ab != null)
+			{
+				ab.Unload(false);
+			}
 		}
 		www.Dispose();
 		www2.Dispose();

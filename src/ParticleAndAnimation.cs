@@ -49,6 +49,7 @@ public class ParticleAndAnimation : MonoBehaviour {
 
         foreach (ParticleSystem item in particle)
         {
+            item.loop = false;
             item.Play();
         }
 

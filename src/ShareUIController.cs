@@ -50,6 +50,7 @@ public class ShareUIController : BaseUIController
         gapTime = -1;
         gapNum = num / 30;
         totalNum = num;
+        GameInfo.SetGameClips(GameInfo.GetGameClips() + num);
         Invoke(delegate()
         {
             gapTime = 0;
@@ -107,8 +108,7 @@ public class ShareUIController : BaseUIController
                 if (gapTime == 30)
                 {
                     gapTime++;
-                    bottleNum.text = (GameInfo.GetGameClips() + totalNum).ToString();
-                    GameInfo.SetGameClips(GameInfo.GetGameClips() + totalNum); 
+                    bottleNum.text = GameInfo.GetGameClips().ToString();
                 }
             }
         }

@@ -154,7 +154,8 @@ public class StageUIController : BaseUIController {
 		SceneController.GetInstance().PreGo = gameObject;
 
 		if(GameInfo.GetTeachStep() >= 6 && GameInfo.GetTeachStep() <= 7) {
-			if(stageListGo == null) {
+			// On the title's first entry UI_start places this hint once the list fades in.
+			if(stageListGo == null && !SceneController.GetInstance().IsReturnFromGame) {
 				return;
 			}
 			Transform selectBtnTran = transform.FindChild("SelectBike");

@@ -220,6 +220,8 @@ public class ZoomGesture : MonoBehaviour {
     }
 
     void OnZoomResetFinish() {
+        // The tween reaches its end after this frame's Update, so its last value is applied here.
+        Update();
         tweenValue = null;
         isZoomTween = false;
     }

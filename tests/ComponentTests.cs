@@ -29,6 +29,11 @@ namespace Tests
 			Assert.Equal("Cube\n", File.ReadAllText(Application.streamingAssetsPath + "/cube"));
 			Assert.Equal("Material\n", File.ReadAllText(Application.streamingAssetsPath + "/shared"));
 			Assert.StartsWith("AssetBundleManifest", File.ReadAllText(Application.streamingAssetsPath + "/Android"));
+			// Each run lets its bundles go, so a new load finds them free.
+			Object.Destroy(GameObject.Find("Cube(Clone)"));
+			loader.StartCoroutine(loader.LoadAssetBundleAsObject());
+			Wait(0.2f);
+			Assert.NotNull(GameObject.Find("Cube(Clone)"));
 			Object.Destroy(go);
 			Object.Destroy(GameObject.Find("Cube(Clone)"));
 		}
@@ -51,6 +56,7 @@ namespace Tests
 			Assert.True(anim.isPlaying);
 
 			Run("key Space");
+			Assert.False(ps.loop);
 			Assert.Equal(WrapMode.Once, anim.wrapMode);
 			Assert.True(animator.GetBool("Attact"));
 			Wait(0.15f);

@@ -147,6 +147,15 @@ namespace Tests
 			Wait(1.2f);
 			Assert.Equal("fashion_2_SkeletonData", Go("UI/man").GetComponent<SkeletonAnimation>().skeletonDataAsset.name);
 			Assert.Equal("fashion_2_leg_SkeletonData", Go("UI/man/leg").GetComponent<SkeletonAnimation>().skeletonDataAsset.name);
+
+			// Back in after an outfit, Use acts on the equipped bike, not on the bike of the outfit's number.
+			Click("UI/SelectBikePanel/FashionContainer/SelectFashionList/Sprite03");
+			Wait(1.2f);
+			Click("UI/SelectBikePanel/BackButton");
+			BikeScreen();
+			Click(UseButton);
+			Assert.Equal(0, GameInfo.GetIsBuyBike("bike3"));
+			Assert.Equal(60, GameInfo.GetGameClips());
 		}
 
 		[Fact]
@@ -176,6 +185,8 @@ namespace Tests
 		public void TheNextTitleIsBoughtAndItsRewardsOpenTheirPage()
 		{
 			Menu(0, 100);
+			BikeScreen();
+			Click("UI/SelectBikePanel/BackButton");
 			Assert.Equal("Rookie Title", Text("UI/SharePanel/LevelTitle/TitleLabel1"));
 			Click("UI/SharePanel/LevelTitle"); Wait(0.1f);
 			Assert.True(Go("UI/TitlePanel").activeSelf);
@@ -183,6 +194,8 @@ namespace Tests
 			Assert.Equal("10", Text("UI/TitlePanel/Level/level2/Sp_unLock/Sp_dec/Sp_diamond/Sp_price"));
 			Click("UI/TitlePanel/Level/level2");
 			Assert.Equal("10", Text("UI/TitlePanel/Confirm_Panel/GreenButton_mui/Label01"));
+			// A second tap during the effect buys nothing more.
+			Click("UI/TitlePanel/Confirm_Panel/GreenButton_mui");
 			Click("UI/TitlePanel/Confirm_Panel/GreenButton_mui");
 			Assert.Equal(2, GameInfo.GetTitleLevel());
 			Assert.Equal(90, GameInfo.GetGameClips());
@@ -203,6 +216,11 @@ namespace Tests
 			Assert.False(Go("UI/TitlePanel").activeSelf);
 			Assert.True(Go("UI/SelectBikePanel").activeSelf);
 			Assert.Equal("1/3", Text("UI/SelectBikePanel/Lb_pageNum"));
+			// A bike is paid from the clips left after the title.
+			Click(Bikes + "Sprite02");
+			Wait(1.2f);
+			Click(UseButton);
+			Assert.Equal(50, GameInfo.GetGameClips());
 		}
 
 		[Fact]
@@ -263,7 +281,10 @@ namespace Tests
 			try { Click("UI/ShopPanel/ShopList/Shop02"); Wait(0.1f); }
 			finally { UnityEngine.Purchasing.StoreStandIn.ApprovePayment(false); }
 			Assert.Equal("x10", Text("UI/ShopPanel/GetItem/Icon/Label"));
+			// The clips are saved at once; the bar counts up to them.
+			Assert.Equal(110, GameInfo.GetGameClips());
 			Wait(2.5f);
+			Assert.Equal("110", Text("UI/SharePanel/Bottle/Label"));
 			Assert.Equal(110, GameInfo.GetGameClips());
 		}
 
@@ -295,6 +316,17 @@ namespace Tests
 			Assert.False(Go("UI/SelectStagePanel/SelectBike").activeSelf);
 			Menu(6);
 			Assert.Equal(Dialogue(9), Text("UI/SelectStagePanel/SelectBike/TeachSelectPanel/LT/Lb"));
+			// Back from a level, the menu puts the hint there itself, and the bike button opens its screen.
+			SceneController.GetInstance().IsReturnFromGame = true;
+			try
+			{
+				UnityEngine.SceneManagement.SceneManager.Load("MenuUI");
+				Wait(0.1f);
+				Assert.Equal(Dialogue(9), Text("UI/SelectStagePanel/SelectBike/TeachSelectPanel/LT/Lb"));
+				BikeScreen();
+				Assert.True(Go("UI/SelectBikePanel").activeSelf);
+			}
+			finally { SceneController.GetInstance().IsReturnFromGame = false; }
 			Menu(8);
 			Assert.NotNull(Go("UI/SelectStagePanel/Stage/stage4/TeachSelectPanel"));
 		}

@@ -9,11 +9,19 @@ namespace UnityEngine
 {
 	public class AssetBundle : Object
 	{
+		static readonly HashSet<string> loaded = new HashSet<string>();
 		readonly List<string> lines = new List<string>();
+		string file;
 
-		internal static AssetBundle FromText(string text)
+		/// <summary>As in Unity, a bundle that is loaded and not unloaded yet can't be loaded again.</summary>
+		internal static AssetBundle FromText(string text, string file)
 		{
-			AssetBundle bundle = new AssetBundle();
+			if (!loaded.Add(file))
+			{
+				Debug.LogError("AssetBundle " + file + " is already loaded");
+				return null;
+			}
+			AssetBundle bundle = new AssetBundle { file = file };
 			foreach (string line in text.Split('\n'))
 				if (line.Trim().Length > 0) bundle.lines.Add(line.Trim());
 			return bundle;
@@ -38,8 +46,7 @@ namespace UnityEngine
 			finally { Engine.buildingAsset = false; }
 		}
 
-		/// <summary>A text bundle holds nothing to free.</summary>
-		public void Unload(bool unloadAllLoadedObjects) { }
+		public void Unload(bool unloadAllLoadedObjects) { loaded.Remove(file); }
 	}
 
 	public class AssetBundleManifest : Object

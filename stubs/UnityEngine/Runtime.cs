@@ -127,14 +127,15 @@ namespace UnityEngine
 	{
 		public byte[] bytes;
 		public string error;
+		readonly string path;
 		public WWW(string url)
 		{
-			string path = url.StartsWith("file://") ? url.Substring(7) : url;
+			path = url.StartsWith("file://") ? url.Substring(7) : url;
 			try { bytes = File.ReadAllBytes(path); }
 			catch (Exception e) { error = e.Message; bytes = new byte[0]; }
 		}
 		public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
-		public AssetBundle assetBundle { get { return error == null ? AssetBundle.FromText(text) : null; } }
+		public AssetBundle assetBundle { get { return error == null ? AssetBundle.FromText(text, path) : null; } }
 		public void Dispose() { }
 	}
 }
