@@ -14,7 +14,6 @@ public class ShareUIController : BaseUIController
 
     private int gapTime = -1;
     private int gapNum;
-    private int totalNum;
 
     void Start()
     {
@@ -49,7 +48,6 @@ public class ShareUIController : BaseUIController
     {
         gapTime = -1;
         gapNum = num / 30;
-        totalNum = num;
         GameInfo.SetGameClips(GameInfo.GetGameClips() + num);
         Invoke(delegate()
         {
