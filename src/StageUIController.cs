@@ -154,7 +154,7 @@ public class StageUIController : BaseUIController {
 		SceneController.GetInstance().PreGo = gameObject;
 
 		if(GameInfo.GetTeachStep() >= 6 && GameInfo.GetTeachStep() <= 7) {
-			// On the title's first entry UI_start places this hint once the list fades in.
+			// On the title's first entry StartUIController places this hint once the list fades in.
 			if(stageListGo == null && !SceneController.GetInstance().IsReturnFromGame) {
 				return;
 			}
