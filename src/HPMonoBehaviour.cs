@@ -27,7 +27,7 @@ public class HPMonoBehaviour : MonoBehaviour
 		}
 		else
 		{
-			base.transform.localPosition = new Vector3(x, base.transform.localPosition.y, base.transform.localPosition.z);
+			transform.localPosition = new Vector3(x, transform.localPosition.y, transform.localPosition.z);
 		}
 	}
 
@@ -39,7 +39,7 @@ public class HPMonoBehaviour : MonoBehaviour
 		}
 		else
 		{
-			base.transform.localPosition = new Vector3(base.transform.localPosition.x, y, base.transform.localPosition.z);
+			transform.localPosition = new Vector3(transform.localPosition.x, y, transform.localPosition.z);
 		}
 	}
 
@@ -51,7 +51,7 @@ public class HPMonoBehaviour : MonoBehaviour
 		}
 		else
 		{
-			base.transform.localPosition = new Vector3(base.transform.localPosition.x, base.transform.localPosition.y, z);
+			transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y, z);
 		}
 	}
 
@@ -66,7 +66,7 @@ public class HPMonoBehaviour : MonoBehaviour
 		}
 		else
 		{
-			base.transform.localPosition = new Vector3(x, y, base.transform.localPosition.z);
+			transform.localPosition = new Vector3(x, y, transform.localPosition.z);
 		}
 	}
 
@@ -78,7 +78,7 @@ public class HPMonoBehaviour : MonoBehaviour
 		}
 		else
 		{
-			base.transform.localPosition = new Vector3(pos.x, pos.y, base.transform.localPosition.z);
+			transform.localPosition = new Vector3(pos.x, pos.y, transform.localPosition.z);
 		}
 	}
 
@@ -90,7 +90,7 @@ public class HPMonoBehaviour : MonoBehaviour
 		}
 		else
 		{
-			base.transform.localPosition = new Vector3(x, y, z);
+			transform.localPosition = new Vector3(x, y, z);
 		}
 	}
 
@@ -102,7 +102,7 @@ public class HPMonoBehaviour : MonoBehaviour
 		}
 		else
 		{
-			base.transform.localPosition = new Vector3(pos.x, pos.y, pos.z);
+			transform.localPosition = new Vector3(pos.x, pos.y, pos.z);
 		}
 	}
 
@@ -118,7 +118,7 @@ public class HPMonoBehaviour : MonoBehaviour
 		}
 		else
 		{
-			base.transform.localEulerAngles = new Vector3(x, base.transform.localEulerAngles.y, base.transform.localEulerAngles.z);
+			transform.localEulerAngles = new Vector3(x, transform.localEulerAngles.y, transform.localEulerAngles.z);
 		}
 	}
 
@@ -130,7 +130,7 @@ public class HPMonoBehaviour : MonoBehaviour
 		}
 		else
 		{
-			base.transform.localEulerAngles = new Vector3(base.transform.localEulerAngles.x, y, base.transform.localEulerAngles.z);
+			transform.localEulerAngles = new Vector3(transform.localEulerAngles.x, y, transform.localEulerAngles.z);
 		}
 	}
 
@@ -142,7 +142,7 @@ public class HPMonoBehaviour : MonoBehaviour
 		}
 		else
 		{
-			base.transform.localEulerAngles = new Vector3(base.transform.localEulerAngles.x, base.transform.localEulerAngles.y, z);
+			transform.localEulerAngles = new Vector3(transform.localEulerAngles.x, transform.localEulerAngles.y, z);
 		}
 	}
 
@@ -154,7 +154,7 @@ public class HPMonoBehaviour : MonoBehaviour
 		}
 		else
 		{
-			base.transform.localEulerAngles = new Vector3(x, y, z);
+			transform.localEulerAngles = new Vector3(x, y, z);
 		}
 	}
 
@@ -166,7 +166,7 @@ public class HPMonoBehaviour : MonoBehaviour
 		}
 		else
 		{
-			base.transform.localEulerAngles = rotate;
+			transform.localEulerAngles = rotate;
 		}
 	}
 
@@ -182,7 +182,7 @@ public class HPMonoBehaviour : MonoBehaviour
 		}
 		else
 		{
-			base.transform.position = new Vector3(x, base.transform.position.y, base.transform.position.z);
+			transform.position = new Vector3(x, transform.position.y, transform.position.z);
 		}
 	}
 
@@ -194,7 +194,7 @@ public class HPMonoBehaviour : MonoBehaviour
 		}
 		else
 		{
-			base.transform.position = new Vector3(base.transform.position.x, y, base.transform.position.z);
+			transform.position = new Vector3(transform.position.x, y, transform.position.z);
 		}
 	}
 
@@ -206,7 +206,7 @@ public class HPMonoBehaviour : MonoBehaviour
 		}
 		else
 		{
-			base.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, z);
+			transform.position = new Vector3(transform.position.x, transform.position.y, z);
 		}
 	}
 
@@ -218,7 +218,7 @@ public class HPMonoBehaviour : MonoBehaviour
 		}
 		else
 		{
-			base.transform.position = new Vector3(x, y, base.transform.position.z);
+			transform.position = new Vector3(x, y, transform.position.z);
 		}
 	}
 
@@ -230,7 +230,7 @@ public class HPMonoBehaviour : MonoBehaviour
 		}
 		else
 		{
-			base.transform.position = new Vector3(pos.x, pos.y, base.transform.position.z);
+			transform.position = new Vector3(pos.x, pos.y, transform.position.z);
 		}
 	}
 

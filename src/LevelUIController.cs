@@ -414,7 +414,7 @@ public class LevelUIController : BaseUIController
 						Destroy(go.transform.FindChild("TeachSelectPanel").gameObject);
 						// The hint on the green button is created half a second later, after the
 						// confirm panel's tween has started.
-						base.Invoke("ShowTeach",0.5f);
+						Invoke("ShowTeach",0.5f);
 					}
 					AudioManager.GetInstance().PlaySound(SoundConfig.SoundConfigRowType.common2);
 				}

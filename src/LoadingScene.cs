@@ -20,7 +20,7 @@ public class LoadingScene : MonoBehaviour
 
 	private void Start()
 	{
-		progressBar = base.transform.FindChild("loading_prograss").GetComponent<UIProgressBar>();
+		progressBar = transform.FindChild("loading_prograss").GetComponent<UIProgressBar>();
 		progressBar.value = 0f;
 		percentLb.text = "0%";
 		// Scene loading begins one second after Start.

@@ -303,7 +303,7 @@ public class MainUIController : BaseUIController, EventListener {
                 }
                 break;
             case MainUIEventType.RestartEvent:
-                base.gameObject.SetActive(true);
+                gameObject.SetActive(true);
                 // On restart the stored best is shown left-aligned beside its label, while PlayBt
                 // centres the label to show the live score.
                 if(GameInfo.GetGameScore(GameInfo.GetCurrentLevel()) > 0) {
