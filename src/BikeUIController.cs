@@ -98,7 +98,7 @@ public class BikeUIController : BaseUIController
 		if(GameInfo.GetTeachStep() == 6 || GameInfo.GetTeachStep() == 7){
 			// Tutorial steps 6 and 7 start with the hint on the second child of the first page,
 			// which is bike 02.
-			GameObject teachSelectPanel = Resources.Load<GameObject>("Prefabs/TeachSelectPanel") as GameObject;
+			GameObject teachSelectPanel = Resources.Load<GameObject>("Prefabs/TeachSelectPanel");
 			GameObject teach = Instantiate(teachSelectPanel);
 			teach.transform.parent = selectBikeList.transform.GetChild(1);
 			teach.transform.localPosition = Vector3.zero;
@@ -346,7 +346,7 @@ public class BikeUIController : BaseUIController
 				isTeachClick = true;
 
 				Destroy(go.transform.FindChild("TeachSelectPanel").gameObject);
-				GameObject teachSelectPanel = Resources.Load<GameObject>("Prefabs/TeachSelectPanel") as GameObject;
+				GameObject teachSelectPanel = Resources.Load<GameObject>("Prefabs/TeachSelectPanel");
 				GameObject teach = Instantiate(teachSelectPanel);
 				teach.transform.parent = transform.FindChild("GreenButton_mui").FindChild("UseButton");
 				teach.transform.localPosition = Vector3.zero;
@@ -464,7 +464,7 @@ public class BikeUIController : BaseUIController
 						GameInfo.SetTeachStep(8);
 						
 						Destroy(go.transform.FindChild("TeachSelectPanel").gameObject);
-						GameObject teachSelectPanel = Resources.Load<GameObject>("Prefabs/TeachSelectPanel") as GameObject;
+						GameObject teachSelectPanel = Resources.Load<GameObject>("Prefabs/TeachSelectPanel");
 						GameObject teach = Instantiate(teachSelectPanel);
 						teach.transform.parent = transform.FindChild("BackButton");
 						teach.transform.localPosition = Vector3.zero;

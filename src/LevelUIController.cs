@@ -50,7 +50,7 @@ public class LevelUIController : BaseUIController
 		if(GameInfo.GetTeachStep() == 5)
 		{
 			GameObject refer = Resources.Load<GameObject>("Prefabs/TeachSelectPanel");
-			GameObject teachPanel = GameObject.Instantiate(refer) as GameObject;
+			GameObject teachPanel = GameObject.Instantiate(refer);
 			teachPanel.transform.parent = levelTrans.GetChild(1);
 			teachPanel.transform.localPosition = Vector3.zero;
 			teachPanel.transform.localScale = Vector3.one;
@@ -271,7 +271,7 @@ public class LevelUIController : BaseUIController
 				AddUIClickListener(itemObj,true);
 				continue;
 			}
-			GameObject g = GameObject.Instantiate(itemObj) as GameObject;
+			GameObject g = GameObject.Instantiate(itemObj);
 			g.transform.parent = chengHaoPanel.transform.FindChild("GetItem");
 			g.transform.localPosition = Vector3.zero;
 			g.transform.localScale = Vector3.one;
@@ -290,7 +290,7 @@ public class LevelUIController : BaseUIController
 				AddUIClickListener(itemObj,true);
 				continue;
 			}
-			GameObject g = GameObject.Instantiate(itemObj) as GameObject;
+			GameObject g = GameObject.Instantiate(itemObj);
 			g.transform.parent = chengHaoPanel.transform.FindChild("GetItem");
 			g.transform.localPosition = Vector3.zero;
 			g.transform.localScale = Vector3.one;
@@ -430,7 +430,7 @@ public class LevelUIController : BaseUIController
 	private void ShowTeach()
 	{
 		GameObject refer = Resources.Load<GameObject>("Prefabs/TeachSelectPanel");
-		GameObject teachPanel = GameObject.Instantiate(refer) as GameObject;
+		GameObject teachPanel = GameObject.Instantiate(refer);
 		teachPanel.transform.parent = ConfirmPanel.transform.FindChild("GreenButton_mui");
 		teachPanel.transform.localPosition = Vector3.zero;
 		teachPanel.transform.localScale = Vector3.one;
@@ -460,7 +460,7 @@ public class LevelUIController : BaseUIController
 		if(GameInfo.GetTeachStep() == 6 && transform.FindChild("BackButton").FindChild("TeachSelectPanel") == null)
 		{
 			GameObject refer = Resources.Load<GameObject>("Prefabs/TeachSelectPanel");
-			GameObject teachPanel = GameObject.Instantiate(refer) as GameObject;
+			GameObject teachPanel = GameObject.Instantiate(refer);
 			teachPanel.transform.parent = transform.FindChild("BackButton");
 			teachPanel.transform.localPosition = Vector3.zero;
 			teachPanel.transform.localScale = Vector3.one;

@@ -128,7 +128,7 @@ public class MainUIController : BaseUIController, EventListener {
 
             if(GameInfo.GetTeachStep() == 2) {
                 GameObject teachPrefab = Resources.Load<GameObject>("Prefabs/TeachHandPanel");
-                teachGo = Instantiate(teachPrefab) as GameObject;
+                teachGo = Instantiate(teachPrefab);
                 teachGo.transform.parent = transform.parent;
                 teachGo.transform.localPosition = Vector3.zero;
                 teachGo.transform.localScale = Vector3.one;
@@ -136,7 +136,7 @@ public class MainUIController : BaseUIController, EventListener {
                 teachGo.SetActive(false);
             } else if(GameInfo.GetTeachStep() == 8) {
                 GameObject teachPrefab = Resources.Load<GameObject>("Prefabs/TeachGoPanel");
-                teachGo = Instantiate(teachPrefab) as GameObject;
+                teachGo = Instantiate(teachPrefab);
                 teachGo.transform.parent = transform.parent;
                 teachGo.transform.localPosition = Vector3.zero;
                 teachGo.transform.localScale = Vector3.one;
@@ -147,7 +147,7 @@ public class MainUIController : BaseUIController, EventListener {
         } else if(GameInfo.GetTeachStep() == 9) {
             teachIndex = 0;
             GameObject teachPrefab = Resources.Load<GameObject>("Prefabs/TeachSelectPanel");
-            teachGo = Instantiate(teachPrefab) as GameObject;
+            teachGo = Instantiate(teachPrefab);
             // The step 9 panel is parented to the eraser button first and then moved to each
             // button in turn as the tour advances.
             teachGo.transform.parent = transform.FindChild("LeftBts").FindChild("GumBt");

@@ -183,7 +183,7 @@ public class ResultUIController : BaseUIController, EventListener {
 			isNext = false;
 			// The result panel ignores taps for 2 seconds (isNext) so the first tap cannot skip
 			// straight to the button panel.
-			Invoke (new HPMonoBehaviour.VoidDelegate (GoToNext), 2f);
+			Invoke (GoToNext, 2f);
 			AudioManager.GetInstance ().PlaySound (SoundConfig.SoundConfigRowType.showLevel);
 
 			// Only levels up to 40 advance the saved current level.
@@ -195,7 +195,7 @@ public class ResultUIController : BaseUIController, EventListener {
 			break;
 		case ResultEventType.LostGame:
 			AudioManager.GetInstance ().PlaySound (SoundConfig.SoundConfigRowType.lost);
-			Invoke (new HPMonoBehaviour.VoidDelegate (PlayRestartGame), 1f);
+			Invoke (PlayRestartGame, 1f);
 			break;
 		}
 		// Runs for both win and loss.
@@ -436,7 +436,7 @@ public class ResultUIController : BaseUIController, EventListener {
     private void ShowStar(int starNums, int curNums , int lastNums,int newAddNums){
 		if (mPlayOnce) {
 			for (int i = 0; i < starNums; i++) {
-				GameObject go = Instantiate (mStarItem) as GameObject;
+				GameObject go = Instantiate (mStarItem);
 				go.transform.parent = mStartGrid.transform;
 				go.transform.localScale = Vector3.one;
 				mStarList.Add (go);

@@ -138,10 +138,10 @@ public class StageUIController : BaseUIController {
 			botUi.bottomAnchor.absolute = -100;
 			botUi.topAnchor.absolute = -80;
 			// Zero-delay Invoke defers showing LevelTitle until after this enable pass.
-			Invoke((VoidDelegate) (()=>{
+			Invoke(()=>{
 				sharePanel.transform.FindChild("LevelTitle").gameObject.SetActive(true);
 					
-			}), 0f);
+			}, 0f);
 		}
 
 		// The first entry after launch skips the tween group, since StartUIController animates
@@ -166,7 +166,7 @@ public class StageUIController : BaseUIController {
 				return;
 			}
 			GameObject TeachPanel = Resources.Load<GameObject>("Prefabs/TeachSelectPanel");
-			GameObject TeachContent = UnityEngine.Object.Instantiate(TeachPanel) as GameObject;
+			GameObject TeachContent = UnityEngine.Object.Instantiate(TeachPanel);
 			TeachContent.transform.parent = selectBtnTran;
 			TeachContent.transform.localPosition = Vector3.zero;
 			TeachContent.transform.localScale = Vector3.one;
@@ -182,7 +182,7 @@ public class StageUIController : BaseUIController {
 		}else if(GameInfo.GetTeachStep() == 8) {
 			if(stageListGo) {
 				GameObject TeachPanel = Resources.Load<GameObject>("Prefabs/TeachSelectPanel");
-				GameObject TeachContent = UnityEngine.Object.Instantiate(TeachPanel) as GameObject;
+				GameObject TeachContent = UnityEngine.Object.Instantiate(TeachPanel);
 				// Child 3 of the stage list is the fourth stage button, the one step 8 points at.
 				TeachContent.transform.parent = stageListGo.transform.GetChild(3);
 				TeachContent.transform.localPosition = Vector3.zero;

@@ -25,7 +25,7 @@ public class StartUIController : BaseUIController {
 	void Awake(){
 		// Maps aspect ratio to 0 at 4:3 (1.33) and 1 at 16:9 (about 1.78). Mathf.Lerp clamps, so
 		// wider or narrower screens use the end values.
-		ratio = (float)Screen.width / (float)Screen.height - 1.33f;
+		ratio = (float)Screen.width / Screen.height - 1.33f;
 		ratio = ratio / 0.45f;
 		// Returning from a game skips the intro and sets the end positions the StartBt tweens
 		// would reach.
@@ -63,7 +63,7 @@ public class StartUIController : BaseUIController {
 				selectStagePanel.transform.FindChild("rewardCoin").gameObject.SetActive(false);
 				selectStagePanel.transform.FindChild("playVideo").gameObject.SetActive(false);
 				GameObject TeachPanel = Resources.Load<GameObject>("Prefabs/TeachSelectPanel");
-				GameObject TeachContent = UnityEngine.Object.Instantiate(TeachPanel) as GameObject;
+				GameObject TeachContent = UnityEngine.Object.Instantiate(TeachPanel);
 				TeachContent.transform.GetChild(0).GetComponent<ParticleSystem>().startSize = 0.6f;
 				TeachContent.transform.parent = sharePanel.transform.FindChild("LevelTitle").FindChild("Icon");
 				TeachContent.transform.localPosition = Vector3.zero;
@@ -181,10 +181,10 @@ public class StartUIController : BaseUIController {
 		OnTweenFinish();
 		// Zero-delay Invoke resets the background position after this call returns, so the
 		// position does not stay offset.
-		Invoke((VoidDelegate) (()=>{
+		Invoke(()=>{
 			bgGo.transform.localPosition = Vector3.zero;
 			
-		}), 0f);
+		}, 0f);
 	}
 
 	/// <summary>
@@ -213,7 +213,7 @@ public class StartUIController : BaseUIController {
 		// button children 0 to 3, step 5 the title icon, steps 6 and 7 the bike button.
 		if(GameInfo.GetTeachStep() >= 2 && GameInfo.GetTeachStep() <= 8 && GameInfo.GetTeachStep() > 0) {
 			GameObject TeachPanel = Resources.Load<GameObject>("Prefabs/TeachSelectPanel");
-			GameObject TeachContent = UnityEngine.Object.Instantiate(TeachPanel) as GameObject;
+			GameObject TeachContent = UnityEngine.Object.Instantiate(TeachPanel);
 			if(GameInfo.GetTeachStep() == 2) {
 				TeachContent.transform.parent = stageGo.transform.GetChild(0);
 			}else if(GameInfo.GetTeachStep() == 3) {

@@ -73,7 +73,7 @@ public class TeachUIController : BaseUIController {
         if (GameInfo.GetTeachStep() <= 2 && GameInfo.GetTeachStep() > 0)
         {
             GameObject res = Resources.Load<GameObject>("Prefabs/TeachSelectPanel");
-            GameObject teachGo = (GameObject)GameObject.Instantiate(res);
+            GameObject teachGo = GameObject.Instantiate(res);
             // Placed under the stage's first child at its origin and unit scale, so the parent's
             // transform decides where it appears.
             teachGo.transform.parent = stageGo.transform.GetChild(0);

@@ -45,7 +45,7 @@ public class ZoomGesture : MonoBehaviour {
 
         fgo.GetComponent<TouchManager>().onTapHandle += OnGestureTapHandler;
 
-        float aspect = (float)Screen.width / (float)Screen.height;
+        float aspect = (float)Screen.width / Screen.height;
         // Converts screen pixels to design pixels. For example, a 1080 px high screen with
         // designScale 5.4 gives 1080 / 540 = 2.
         scaleFactor = Screen.height / (designScale * 100);
