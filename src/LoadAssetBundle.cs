@@ -106,8 +106,7 @@ public class LoadAssetBundle : MonoBehaviour
 			ab.Unload(false);
 		}
 		// Unload(false) frees the dependency bundles but keeps already instantiated objects alive.
-		AssetBundle[] array = abs;
-		foreach (AssetBundle ab in array)
+		foreach (AssetBundle ab in abs)
 		{
 			if (ab != null)
 			{

@@ -111,12 +111,12 @@ public class ZoomGesture : MonoBehaviour {
 
                 break;
             case ContinuousGesturePhase.Ended:
-                float tempTime2 = Time.timeSinceLevelLoad - dragStart;
+                float dragTime = Time.timeSinceLevelLoad - dragStart;
 
                 float dragDis = Vector2.Distance(mDelta, Vector2.zero);
                 // Drag speed in units per second. For example, a length of 3 over 0.5 s gives 6,
                 // which is under the fling threshold of 10.
-                dragDis /= tempTime2;
+                dragDis /= dragTime;
                 if (dragDis > 10f && !isEdge) {
                     // The fling offset is mDelta * speed * 0.05, capped to length 2. For example,
                     // (4,0) over 0.2 s gives speed 20, so the offset is (4,0), capped to (2,0).
@@ -235,32 +235,31 @@ public class ZoomGesture : MonoBehaviour {
 
 
     Vector3 FitScreenSize(Vector3 pos) {
-        Vector2 left = cameraFollow.BgSize;
+        Vector2 bgSize = cameraFollow.BgSize;
 		float ratio = GetCameraZoomRatio ();
         // The ratio is capped at 1 so the overshoot zone above maxLimit does not widen the bounds.
         if (ratio > maxLimit / designScale)
             ratio = maxLimit / designScale;
-        // x stays in [BgSize.x*(ratio-1), BgSize.x*(1-ratio)], and y likewise with BgSize.y. x2
-        // holds the y maximum and y2 the x maximum. For example, BgSize (10,5.4) at ratio 0.5
-        // allows x in [-5,5] and y in [-2.7,2.7]. At ratio 1 both ranges are 0, so the camera is
-        // centred.
-        Vector2 paperNow = left * ratio;
-        float x1 = paperNow.x - left.x;
-        float y1 = paperNow.y - left.y;
-        float x2 = left.y - paperNow.y;
-        float y2 = left.x - paperNow.x;
+        // x stays in [BgSize.x*(ratio-1), BgSize.x*(1-ratio)], and y likewise with BgSize.y.
+        // For example, BgSize (10,5.4) at ratio 0.5 allows x in [-5,5] and y in [-2.7,2.7]. At
+        // ratio 1 both ranges are 0, so the camera is centred.
+        Vector2 zoomBgSize = bgSize * ratio;
+        float minX = zoomBgSize.x - bgSize.x;
+        float minY = zoomBgSize.y - bgSize.y;
+        float maxY = bgSize.y - zoomBgSize.y;
+        float maxX = bgSize.x - zoomBgSize.x;
 
-        if (pos.x < x1) {
-            pos = new Vector3(x1, pos.y, pos.z);
+        if (pos.x < minX) {
+            pos = new Vector3(minX, pos.y, pos.z);
         }
-        if (pos.x > y2) {
-            pos = new Vector3(y2, pos.y, pos.z);
+        if (pos.x > maxX) {
+            pos = new Vector3(maxX, pos.y, pos.z);
         }
-        if (pos.y < y1) {
-            pos = new Vector3(pos.x, y1, pos.z);
+        if (pos.y < minY) {
+            pos = new Vector3(pos.x, minY, pos.z);
         }
-        if (pos.y > x2) {
-            pos = new Vector3(pos.x, x2, pos.z);
+        if (pos.y > maxY) {
+            pos = new Vector3(pos.x, maxY, pos.z);
         }
 
         return pos;
