@@ -231,20 +231,20 @@ public class BikeUIController : BaseUIController
 		
 		for(int j=0;j<3;j++){
 			Transform containerTrans = null;
-			int bikeId = 1;
+			int fashionId = 1;
 			if(j==0){
 				containerTrans = selectFashinList.transform;
-				bikeId = 1;
+				fashionId = 1;
 			}else if(j==1){
 				containerTrans = selectFashinList2.transform;
-				bikeId = 7;
+				fashionId = 7;
 			}else if(j==2){
 				containerTrans = selectFashinList3.transform;
-				bikeId = 13;
+				fashionId = 13;
 			}
 			
 			for(int i=0;i<containerTrans.childCount;i++){
-				Fashion mFashion = mFashionMg.getFashion<int>(i+bikeId,FashionManager.FashionType.ID);
+				Fashion mFashion = mFashionMg.getFashion<int>(i+fashionId,FashionManager.FashionType.ID);
 				
 				Transform mTran = containerTrans.GetChild(i).FindChild("Go_bike");
 				
@@ -396,17 +396,17 @@ public class BikeUIController : BaseUIController
 
 				preSpineName = mBike.spineName;
 			}else{
-				Fashion mBike = mFashionMg.getFashion<int>(id,FashionManager.FashionType.ID);
+				Fashion mFashion = mFashionMg.getFashion<int>(id,FashionManager.FashionType.ID);
 				
-				if(!mBike.fashionName.Equals(preSpineName)){
+				if(!mFashion.fashionName.Equals(preSpineName)){
 					isCanClick = false;
-					currentPlayer.ChangeFashion(mBike.fashionName,preSpineName);
+					currentPlayer.ChangeFashion(mFashion.fashionName,preSpineName);
 				}
 				
 				//检查是否解锁
-				CheckHaveBuyFashion(mBike);
+				CheckHaveBuyFashion(mFashion);
 				
-				preSpineName = mBike.fashionName;
+				preSpineName = mFashion.fashionName;
 			}
 
 			//为了正常运行切换
@@ -533,13 +533,13 @@ public class BikeUIController : BaseUIController
 					break;
 				}
 			}else{
-				Fashion cBike = mFashionMg.getFashion<int>(id,FashionManager.FashionType.ID);
+				Fashion cFashion = mFashionMg.getFashion<int>(id,FashionManager.FashionType.ID);
 				switch(mUseType){
 				case UseType.Use:
 					//只能点击未激活的
 					if(clickMotorGo.transform.FindChild("Go_bike").FindChild("huang").localPosition.y == 0){
 						ResetFashionState();
-						SetFashionForUse(clickMotorGo.transform,cBike.fashionName);
+						SetFashionForUse(clickMotorGo.transform,cFashion.fashionName);
 						useBtLabel.text = DialogueManager.GetInstance().getDialogue<int>(22,DialogueManager.DialogueType.ID).content;
 						useBtSp.color = Color.black;
 						currentPlayer.PlayUseEffect();
@@ -547,19 +547,19 @@ public class BikeUIController : BaseUIController
 					}
 					break;
 				case UseType.Buy:
-					if(totalNum >= cBike.cost){
-						totalNum -= cBike.cost;
+					if(totalNum >= cFashion.cost){
+						totalNum -= cFashion.cost;
 						GameInfo.SetGameClips(totalNum);
 						bottleNum.text = GameInfo.GetGameClips().ToString();
 
 						//增加解锁时装
-						GameInfo.SetIsBuyFashion(cBike.fashionName , 1);
+						GameInfo.SetIsBuyFashion(cFashion.fashionName , 1);
 						
 						//根据状态设置委状态
 						UpdateFashionState();
 						
 						//检查是否解除时装
-						CheckHaveBuyFashion(cBike);
+						CheckHaveBuyFashion(cFashion);
 						PlayTweenGroup(clickMotorGo,(int)AnimationType.Uncheck2Check);
 						currentPlayer.PlayBuyEffect();
 						AudioManager.GetInstance().PlaySound(SoundConfig.SoundConfigRowType.getMotor);
@@ -965,22 +965,22 @@ public class BikeUIController : BaseUIController
 	void UpdateBikeState(){
 		for(int j=0;j<3;j++){
 			Transform containerTrans = null;
-			int mBikeIdCopy = 1;
+			int bikeId = 1;
 			if(j==0){
 				containerTrans = selectBikeList.transform;
-				mBikeIdCopy = 1;
+				bikeId = 1;
 			}else if(j==1){
 				containerTrans = selectBikeList2.transform;
-				mBikeIdCopy = 7;
+				bikeId = 7;
 			}else if(j==2){
 				containerTrans = selectBikeList3.transform;
-				mBikeIdCopy = 13;
+				bikeId = 13;
 			}	
 			for(int i=0;i<containerTrans.childCount;i++){
 				
 				//根据GameInfo中获取摩托车状态
 				//初始化Lock状态:根据状态显示或者隐藏锁状态 
-				Bike mBike = mBikeMg.getBike<int>(i+mBikeIdCopy,BikeManager.BikeType.ID);
+				Bike mBike = mBikeMg.getBike<int>(i+bikeId,BikeManager.BikeType.ID);
 				
 				Transform cbTrans = containerTrans.GetChild(i);
 				if(GameInfo.GetIsBuyBike(mBike.spineName) == 1){
@@ -995,25 +995,25 @@ public class BikeUIController : BaseUIController
 	void UpdateFashionState(){
 		for(int j=0;j<3;j++){
 			Transform containerTrans = null;
-			int mBikeIdCopy = 1;
+			int fashionId = 1;
 			if(j==0){
 				containerTrans = selectFashinList.transform;
-				mBikeIdCopy = 1;
+				fashionId = 1;
 			}else if(j==1){
 				containerTrans = selectFashinList2.transform;
-				mBikeIdCopy = 7;
+				fashionId = 7;
 			}else if(j==2){
 				containerTrans = selectFashinList3.transform;
-				mBikeIdCopy = 13;
+				fashionId = 13;
 			}	
 			for(int i=0;i<containerTrans.childCount;i++){
 				
 				//根据GameInfo中获取时装状态
 				//初始化Lock状态:根据状态显示或者隐藏锁状态 
-				Fashion mBike = mFashionMg.getFashion<int>(i+mBikeIdCopy,FashionManager.FashionType.ID);
+				Fashion mFashion = mFashionMg.getFashion<int>(i+fashionId,FashionManager.FashionType.ID);
 				
 				Transform cbTrans = containerTrans.GetChild(i);
-				if(GameInfo.GetIsBuyFashion(mBike.fashionName) == 1){
+				if(GameInfo.GetIsBuyFashion(mFashion.fashionName) == 1){
 					cbTrans.FindChild("hui").gameObject.SetActive(false);
 				}else{
 					cbTrans.FindChild("hui").gameObject.SetActive(true);

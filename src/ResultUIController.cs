@@ -44,9 +44,9 @@ public class ResultUIController : BaseUIController, EventListener {
 	private int gapScore;
 	private bool isNext;
 
-	private UIGrid mStartGrid;
+	private UIGrid mStarGrid;
 	public GameObject mStarItem;
-	private GameObject mStartTips; 
+	private GameObject mStarTips; 
 	public AnimationCurve mStarTweenScaleCur;
 	public AnimationCurve mStarTweenAlphaCur;
 	private bool mPlayOnce = true;
@@ -63,8 +63,8 @@ public class ResultUIController : BaseUIController, EventListener {
 		winGo = transform.FindChild("WinContainer1").gameObject;
 		winGo2 = winGo.transform.FindChild("WinContainer2").gameObject;
 		tipsGo = winGo.transform.FindChild("Tips").gameObject;
-		mStartGrid = winGo2.transform.FindChild("XinZengShouHuo").FindChild("star_grid").GetComponent<UIGrid>();
-		mStartTips = winGo2.transform.FindChild("go_starTips").gameObject;
+		mStarGrid = winGo2.transform.FindChild("XinZengShouHuo").FindChild("star_grid").GetComponent<UIGrid>();
+		mStarTips = winGo2.transform.FindChild("go_starTips").gameObject;
 		titleInfo = PlayerTitleInfoManager.GetInstance ().getPlayerTitleInfo<int> (GameInfo.GetTitleLevel (), PlayerTitleInfoManager.PlayerTitleInfoType.ID);
 		scoreLabel = winGo.transform.FindChild ("ZongFen").FindChild ("ZongFen_v").GetComponent<UILabel> ();
 		kmNum = winGo.transform.FindChild ("LiCheng").FindChild ("LiCheng_v").GetComponent<UILabel> ();
@@ -128,7 +128,7 @@ public class ResultUIController : BaseUIController, EventListener {
 		EventManager.getInstance ().SetListenerDelegate (this);
 		// Result tips exist only by level ID up to 40; higher levels keep the prefab text.
 		if (newLevel < 41) {
-			mStartTips.transform.FindChild ("Label").GetComponent<UILabel> ().text = ResultTipsManager.GetInstance ().getResultTips<int> (newLevel, ResultTipsManager.ResultTipsType.ID).RuslutTipsDes;
+			mStarTips.transform.FindChild ("Label").GetComponent<UILabel> ().text = ResultTipsManager.GetInstance ().getResultTips<int> (newLevel, ResultTipsManager.ResultTipsType.ID).RuslutTipsDes;
 		}
 	}
 
@@ -419,7 +419,7 @@ public class ResultUIController : BaseUIController, EventListener {
 	private void RestartGame(){
 		// Random.Range with ints excludes the upper bound, so tip IDs 1 to 11.
 		int tipsRandom = UnityEngine.Random.Range (1, 12);
-		mStartTips.transform.FindChild ("Label").GetComponent<UILabel> ().text = ResultTipsManager.GetInstance ().getResultTips<int> (tipsRandom, ResultTipsManager.ResultTipsType.ID).RuslutTipsDes;
+		mStarTips.transform.FindChild ("Label").GetComponent<UILabel> ().text = ResultTipsManager.GetInstance ().getResultTips<int> (tipsRandom, ResultTipsManager.ResultTipsType.ID).RuslutTipsDes;
 		NGUITools.SetActive (winGo, false);
 		NGUITools.SetActive (winGo2, false);
 		NGUITools.SetActive (blackMask, false);
@@ -437,7 +437,7 @@ public class ResultUIController : BaseUIController, EventListener {
 		if (mPlayOnce) {
 			for (int i = 0; i < starNums; i++) {
 				GameObject go = Instantiate (mStarItem);
-				go.transform.parent = mStartGrid.transform;
+				go.transform.parent = mStarGrid.transform;
 				go.transform.localScale = Vector3.one;
 				mStarList.Add (go);
 			}
@@ -450,11 +450,11 @@ public class ResultUIController : BaseUIController, EventListener {
 		// All stars were already held: tips are shown at once in their final state and the grid is
 		// moved up without animation.
 		if (lastNums == mLogicHandle.TotalCount) {
-			mStartTips.GetComponent<TweenAlpha> ().tweenGroup = 9;
-			mStartTips.SetActive (true);
-			mStartTips.transform.FindChild ("sp_bg").localScale = new Vector3 (1f, 1f, 1f);
-			mStartTips.transform.FindChild ("Label").GetComponent<UILabel> ().color = Color.white;
-			mStartGrid.transform.localPosition = new Vector3 (0, -36, 0);
+			mStarTips.GetComponent<TweenAlpha> ().tweenGroup = 9;
+			mStarTips.SetActive (true);
+			mStarTips.transform.FindChild ("sp_bg").localScale = new Vector3 (1f, 1f, 1f);
+			mStarTips.transform.FindChild ("Label").GetComponent<UILabel> ().color = Color.white;
+			mStarGrid.transform.localPosition = new Vector3 (0, -36, 0);
 		}
 
 		// Nothing animates when no new star was gained, so the button delays keep the defaults set
@@ -464,7 +464,7 @@ public class ResultUIController : BaseUIController, EventListener {
 			for (int j = lastNums; j < curNums; j++) {
 				// Group 100 keeps the tips fade out of group 9, so it plays only after the last
 				// star via ShowTipsAndPlayStarMove.
-				mStartTips.GetComponent<TweenAlpha> ().tweenGroup = 100;
+				mStarTips.GetComponent<TweenAlpha> ().tweenGroup = 100;
 				mStarList [j].transform.FindChild ("sp_star").gameObject.SetActive (true);
 				mStarTweenScaleList.Add(mStarList [j].transform.FindChild ("sp_star").gameObject.AddComponent<TweenScale> ());
 				mStarTweenScaleList [k].from = new Vector3 (3f, 3f, 0f);
@@ -522,12 +522,12 @@ public class ResultUIController : BaseUIController, EventListener {
 	}
 
 	private void ShowTipsAndPlayStarMove(){
-		mStartTips.SetActive (true);
-		TweenScale tipsBg = mStartTips.transform.FindChild ("sp_bg").GetComponent<TweenScale> ();
-		TweenAlpha tipsText = mStartTips.transform.FindChild ("Label").GetComponent<TweenAlpha> ();
+		mStarTips.SetActive (true);
+		TweenScale tipsBg = mStarTips.transform.FindChild ("sp_bg").GetComponent<TweenScale> ();
+		TweenAlpha tipsText = mStarTips.transform.FindChild ("Label").GetComponent<TweenAlpha> ();
 		tipsBg.PlayForward ();
 		tipsText.PlayForward ();
-		mStartGrid.GetComponent<TweenPosition> ().PlayForward ();
+		mStarGrid.GetComponent<TweenPosition> ().PlayForward ();
 	}
 
 	private void ResetButtonAnimation(){

@@ -39,8 +39,8 @@ public class ShareUIController : BaseUIController
             titleIcon = transform.FindChild("LevelTitle").FindChild("Icon").GetComponent<UISprite>();
         }
 
-        PlayerTitleInfo dialogueInfo = PlayerTitleInfoManager.GetInstance().getPlayerTitleInfo<int>(GameInfo.GetTitleLevel(), PlayerTitleInfoManager.PlayerTitleInfoType.ID);
-        titleLb.text = dialogueInfo.Name + DialogueManager.GetInstance().getDialogue<int>(18, DialogueManager.DialogueType.ID).content;
+        PlayerTitleInfo titleInfo = PlayerTitleInfoManager.GetInstance().getPlayerTitleInfo<int>(GameInfo.GetTitleLevel(), PlayerTitleInfoManager.PlayerTitleInfoType.ID);
+        titleLb.text = titleInfo.Name + DialogueManager.GetInstance().getDialogue<int>(18, DialogueManager.DialogueType.ID).content;
         titleIcon.spriteName = "Cm_HZico_" + GameInfo.GetTitleLevel();
     }
 
