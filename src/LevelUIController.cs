@@ -327,8 +327,8 @@ public class LevelUIController : BaseUIController
 				}
 				string title = go.transform.FindChild("Sprite").GetComponent<UISprite>().spriteName;
 				StagePanel.GetComponent<StageUIController>().UpdatePlayerTitle();
-				GameObject go2 = transform.parent.FindChild("SelectBikePanel").gameObject;
-				go2.SetActive(true);
+				GameObject bikePanelGo = transform.parent.FindChild("SelectBikePanel").gameObject;
+				bikePanelGo.SetActive(true);
 				manGo.SetActive(true);
 				
 				if(title.Contains("CM_moto"))
@@ -340,7 +340,7 @@ public class LevelUIController : BaseUIController
 					// The screen switch runs through Invoke rather than directly, so the bike
 					// panel is shown before this panel deactivates itself.
 					Invoke(delegate{
-						go2.GetComponent<BikeUIController>().ShowMotorUI(index);
+						bikePanelGo.GetComponent<BikeUIController>().ShowMotorUI(index);
 						gameObject.SetActive(false);}
 						,0);
 				}
@@ -350,7 +350,7 @@ public class LevelUIController : BaseUIController
 					// six. For example, ID 7 gives page 1.
 					int index = (int.Parse(title)-1)/6;
 					Invoke(delegate{
-						go2.GetComponent<BikeUIController>().ShowFashionUI(index);
+						bikePanelGo.GetComponent<BikeUIController>().ShowFashionUI(index);
 						gameObject.SetActive(false);
 					},0);
 				}

@@ -27,16 +27,16 @@ public class LoadingScene : MonoBehaviour
 		Invoke("ChangeScene", 1f);
 		// The integer Range excludes its upper bound, so the tip id is 1 to 12; teach steps 2 and
 		// 3 force tips 1 and 2.
-		int num = Random.Range(1, 13);
+		int tipId = Random.Range(1, 13);
 		if (GameInfo.GetTeachStep() == 2)
 		{
-			num = 1;
+			tipId = 1;
 		}
 		else if (GameInfo.GetTeachStep() == 3)
 		{
-			num = 2;
+			tipId = 2;
 		}
-		LoadingTips loadingTips = LoadingTipsManager.GetInstance().getLoadingTips<int>(num, LoadingTipsManager.LoadingTipsType.ID);
+		LoadingTips loadingTips = LoadingTipsManager.GetInstance().getLoadingTips<int>(tipId, LoadingTipsManager.LoadingTipsType.ID);
 		loadingTipsLabel.text = loadingTips.LoadingTipsDes;
 		AudioManager.GetInstance().PlaySound(SoundConfig.SoundConfigRowType.selectStage);
 	}

@@ -10,11 +10,11 @@ public class SwitchButton : MonoBehaviour
     public Transform target;
     public AnimationCurve SwitchAnimationCurve = null;
     /// <summary>
-    /// i and j are set to 1 on each press and only a value of 1 fires the tween and listener, so
-    /// each side snaps and notifies once per release.
+    /// offSnapCount and onSnapCount are set to 1 on each press and only a value of 1 fires the
+    /// tween and listener, so each side snaps and notifies once per release.
     /// </summary>
-    float i = 1 ;
-    float j = 1 ;
+    float offSnapCount = 1 ;
+    float onSnapCount = 1 ;
     float PosX ;
     
     Plane mPlane;
@@ -34,8 +34,8 @@ public class SwitchButton : MonoBehaviour
             if (pressed)
             {
                 isDrag = false;
-                i = 1 ;
-                j = 1 ;
+                offSnapCount = 1 ;
+                onSnapCount = 1 ;
                 if ( !mPressed )
                 {
                     mTouchID = UICamera.currentTouchID;
@@ -102,7 +102,7 @@ public class SwitchButton : MonoBehaviour
         {
             if ( PosX < 0 )
             {
-                if ( i == 1 )
+                if ( offSnapCount == 1 )
                 {
                     TweenPosition tween = TweenPosition.Begin(target.gameObject,0.15f,new Vector3(-42,0,0));
                     tween.animationCurve = SwitchAnimationCurve ;
@@ -111,11 +111,11 @@ public class SwitchButton : MonoBehaviour
                         switchListener( gameObject , false );
                     }
                 }
-                i ++ ;
+                offSnapCount ++ ;
                 
             }else if ( PosX > 0 )
             {
-                if ( j == 1 )
+                if ( onSnapCount == 1 )
                 {
                     TweenPosition tween = TweenPosition.Begin(target.gameObject,0.15f,new Vector3(42,0,0));
                     tween.animationCurve = SwitchAnimationCurve ;
@@ -124,7 +124,7 @@ public class SwitchButton : MonoBehaviour
                         switchListener( gameObject , true );
                     }
                 }
-                j ++ ;
+                onSnapCount ++ ;
             }
             
         }
