@@ -5,7 +5,7 @@ using static Tests.World;
 
 namespace Tests
 {
-	/// <summary>The jobs of the scene MenuUI, through the host's scene.</summary>
+	/// <summary>What the scene MenuUI does, through the host's scene.</summary>
 	public class MenuTests
 	{
 		/// <summary>MenuUI after the title screen, at the given tutorial step (0: done).</summary>
